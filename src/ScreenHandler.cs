@@ -1,0 +1,18 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScreenHandler : MonoBehaviour {
+
+	public static ScreenHandler instance;
+
+	public LeaderboardScreen leaderboardScreen;
+	public Text userMessageLabel;
+
+	void Awake(){
+		instance = this;
+	}
+
+	void OnDestroy(){
+		instance = null;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class gamePrefOldAndroid {
+
+	public static string getDeviceId(){
+		return SystemInfo.deviceUniqueIdentifier;
+	}
+}
