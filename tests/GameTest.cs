@@ -36,10 +36,18 @@ public abstract class GameTest : IDisposable
 
 	void Start()
 	{
-		// Static state lives as long as the process does; a new start begins from the classes' own initial values.
-		foreach (Type t in new[] { typeof(Game), typeof(VelrinorBoard), typeof(Common), typeof(GameController), typeof(Billing),
-			typeof(CustomGLRender).Assembly.GetType("HomeNativeScreen") })
-			t.TypeInitializer.Invoke(null, null);
+		// Static state lives as long as the process does; a new start begins from the initial values.
+		Game.currentScreen = GameScreens.Menu;
+		Game.isHomeScreenVisible = true;
+		Game.currentTab = 1;
+		Game.currentCar = 0;
+		Game.currentMap = 0;
+		VelrinorBoard.instance = null;
+		VelrinorBoard.initializedLeaderboard = VelrinorBoard.sentHighScoreToServer = false;
+		VelrinorBoard.PlayerName = VelrinorBoard.EmailId = VelrinorBoard.prevRankChase = VelrinorBoard.globalLeaderBoard1Rank = "";
+		System.Type home = typeof(CustomGLRender).Assembly.GetType("HomeNativeScreen");
+		foreach (string cache in new[] { "lastTotalStars", "lastBestScore", "lastCurrentScore" }) home.GetField(cache).SetValue(null, -1);
+		Billing.SetPaidForTest(false);
 		Input.keysDown.Clear();
 		scene = new Scene();
 		player = new Player(scene) { paced = false };
@@ -65,7 +73,7 @@ public abstract class GameTest : IDisposable
 
 	protected void Run(params string[] commands)
 	{
-		foreach (string c in commands) Assert.Null(player.Run(c));
+		foreach (string c in commands) Assert.Equal((string)null, player.Run(c));
 	}
 
 	/// <summary>Runs frames until the condition holds, giving replies from the network time to come.</summary>
