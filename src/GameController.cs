@@ -898,10 +898,11 @@ public class GameController{
         }
 
 
-        // The history shifts one place toward index 0. Slot 4 keeps its previous value.
+        // The history shifts one place toward index 0 and the new zone goes into slot 4.
         for(int i = 0;i<4;i++){
             last5Zone[i] = last5Zone[i+1];
         }
+        last5Zone[4] = zone;
 
         // Zone switches are counted in segments. The counter restarts for the new zone.
         roadSegmentsCoveredInCurrentZone = 0;
