@@ -351,6 +351,7 @@ public class VelrinorBoard : MonoBehaviour {
 											
 											if (PlayerName.Equals (responseData.scores.top24hrsPlayers.ElementAt (i).userName)) {
 												leaderboardScreen.globalEntries [i].playerName.text = "Me";
+												youPlayerIndex = i;
 											} else {
 												leaderboardScreen.globalEntries [i].playerName.text = responseData.scores.top24hrsPlayers.ElementAt (i).userName;
 											}

@@ -53,13 +53,13 @@ public abstract class GameTest : IDisposable
 		player = new Player(scene) { paced = false };
 	}
 
+	/// <summary>Starts the score server stand-in on a loopback port; the game talks to it from its next start.</summary>
 	protected void StartScoreServer()
 	{
 		int port = FreePort();
 		server = new ScoreServer(port);
 		server.Start();
 		VelrinorBoard.baseUrl = "http://127.0.0.1:" + port + "/velrinor";
-		Restart();
 	}
 
 	static int FreePort()

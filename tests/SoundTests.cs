@@ -10,6 +10,8 @@ public class SoundTests : GameTest
 		GameController game = StartRun();
 		int coins = game.coinsCollected;
 		game.coinsList.Clear();
+		AudioSource[] pool = AudioManager.instance.coin;
+		foreach (AudioSource source in pool) source.Stop();
 		for (int i = 0; i < 2; i++)
 		{
 			Coin coin = new Coin(game.m_hero.lane, 0, 0);
@@ -20,7 +22,6 @@ public class SoundTests : GameTest
 		Run("frames 1");
 
 		Assert.Equal(coins + 2, game.coinsCollected);
-		AudioSource[] pool = AudioManager.instance.coin;
 		Assert.True(pool[0].isPlaying && pool[1].isPlaying);
 		Assert.False(pool[2].isPlaying);
 		Assert.Equal(2, AudioManager.instance.freeCoinSoundIndex());
