@@ -126,8 +126,11 @@ public class RenderingEngine : MonoBehaviour {
 		homeScreenStoreRemoveAdsButton.onClick.AddListener(() => buy("removeads"));
 		homeScreenCarTabBuyButton.onClick.AddListener(() => buy(Game.currentCar == 10 ? "car10" : "car11"));
 		homeScreenStoreRestoreButton.onClick.AddListener(() => {
-			foreach(string productId in Billing.Restore()){
-				grant(productId);
+			// Stars are used up when bought; only what lasts is restored.
+			foreach(string productId in new string[] {"removeads", "car10", "car11"}){
+				if(Billing.Restore(productId)){
+					grant(productId);
+				}
 			}
 		});
 	}

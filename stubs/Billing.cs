@@ -16,9 +16,9 @@ public static class Billing
 		return paid;
 	}
 
-	/// <summary>The products paid for earlier; none while unpaid.</summary>
-	public static string[] Restore()
+	/// <summary>True when the product was paid for earlier; never while unpaid.</summary>
+	public static bool Restore(string productId)
 	{
-		return paid ? bought.ToArray() : new string[0];
+		return paid && bought.Contains(productId);
 	}
 }
