@@ -24,7 +24,7 @@ public class JSONObject
 	/// <summary>The value of a number, else 0.</summary>
 	public float n { get { return element.ValueKind == JsonValueKind.Number ? element.GetSingle() : 0; } }
 
-	/// <summary>The items of an array or the values of an object, in order.</summary>
+	/// <summary>The items of an array, in order.</summary>
 	public List<JSONObject> list
 	{
 		get
@@ -32,8 +32,6 @@ public class JSONObject
 			List<JSONObject> items = new List<JSONObject>();
 			if (element.ValueKind == JsonValueKind.Array)
 				foreach (JsonElement e in element.EnumerateArray()) items.Add(new JSONObject(e));
-			else if (element.ValueKind == JsonValueKind.Object)
-				foreach (JsonProperty p in element.EnumerateObject()) items.Add(new JSONObject(p.Value));
 			return items;
 		}
 	}

@@ -52,7 +52,6 @@ namespace UnityEngine
 
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public GameObject gameObject { get { return this; } }
 
 		public void SetActive(bool value) { active = value; }
 
@@ -77,14 +76,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public T[] GetComponents<T>() where T : class
-		{
-			List<T> found = new List<T>();
-			foreach (Component c in components)
-				if (c is T t) found.Add(t);
-			return found.ToArray();
-		}
-
 		/// <summary>Calls the method of that name, public or not, on every behaviour of this object.</summary>
 		public void SendMessage(string methodName)
 		{
@@ -107,7 +98,6 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } }
 
 		public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
@@ -133,10 +123,7 @@ namespace UnityEngine
 		public void LookAt(Vector3 target, Vector3 worldUp) { }
 	}
 
-	public class Behaviour : Component
-	{
-		public bool enabled = true;
-	}
+	public class Behaviour : Component { }
 
 	/// <summary>A coroutine started by a behaviour; the start steps every running one once a frame.</summary>
 	public class Coroutine
