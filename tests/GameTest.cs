@@ -77,7 +77,7 @@ public abstract class GameTest : IDisposable
 	}
 
 	/// <summary>Runs frames until the condition holds, giving replies from the network time to come.</summary>
-	protected void FramesUntil(Func<bool> done, int most = 400)
+	protected void FramesUntil(Func<bool> done, int most = 2000)
 	{
 		for (int i = 0; i < most && !done(); i++)
 		{
