@@ -167,11 +167,6 @@ public class Scene
 		camera.SendMessage("OnPostRender");
 	}
 
-	public void Frames(int n)
-	{
-		for (int i = 0; i < n; i++) Frame();
-	}
-
 	/// <summary>Removes the scene's objects, so that another scene can be built.</summary>
 	public void Destroy()
 	{

@@ -62,7 +62,7 @@ namespace UnityEngine
 		static Dictionary<string, string> values;
 		static string loadedFrom;
 
-		public static string path
+		static string path
 		{
 			get
 			{
