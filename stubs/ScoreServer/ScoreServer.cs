@@ -105,13 +105,11 @@ public class ScoreServer
 				int score = int.Parse((string)request["score"]);
 				me.sent.Add(new KeyValuePair<DateTime, int>(DateTime.UtcNow, score));
 				me.best = Math.Max(me.best, score);
-				reply["scores"] = new JsonObject {
-					["globalrank"] = Rank(me, p => p.best), ["24hrsrank"] = Rank(me, p => p.BestToday()), ["5top24hrsPlayers"] = Page(1, 10) };
+				reply["scores"] = Ranks(me, "5top24hrsPlayers");
 			}
 			else if (path.EndsWith("/fetchScoreAndRankApi/parse"))
 			{
-				reply["rankedPlayers"] = new JsonObject {
-					["globalrank"] = Rank(me, p => p.best), ["24hrsrank"] = Rank(me, p => p.BestToday()), ["topRankedPlayers"] = Page(1, 10) };
+				reply["rankedPlayers"] = Ranks(me, "topRankedPlayers");
 			}
 			else if (path.EndsWith("/fetchscoreapi/parse"))
 			{
@@ -146,6 +144,12 @@ public class ScoreServer
 	static JsonObject Profile(Player p)
 	{
 		return new JsonObject { ["userName"] = p.userName, ["email"] = new JsonArray(p.email.Select(e => (JsonNode)e).ToArray()) };
+	}
+
+	/// <summary>The player's global and daily rank, and the daily top ten under the name each reply gives it.</summary>
+	JsonObject Ranks(Player me, string topTenName)
+	{
+		return new JsonObject { ["globalrank"] = Rank(me, p => p.best), ["24hrsrank"] = Rank(me, p => p.BestToday()), [topTenName] = Page(1, 10) };
 	}
 
 	/// <summary>"rank/total" among the players that have a score of that kind; one without comes after them.</summary>
