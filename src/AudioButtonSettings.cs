@@ -81,6 +81,8 @@ public class AudioButtonSettings : MonoBehaviour
 	}
 	void  OnDestroy (){
 		// Clears the static handle so callers never reach a destroyed component.
-		instance = null;
+		if(instance == this){
+			instance = null;
+		}
 	}
 }

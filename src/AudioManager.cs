@@ -72,6 +72,8 @@ public class AudioManager : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if(instance == this){
+			instance = null;
+		}
 	}
 }

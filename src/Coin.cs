@@ -137,29 +137,29 @@ public class Coin : Car
 
             case 5:
             texx=320;
-            texXMax=386;
+            texXMax=384;
             break;
 
             case 6:
-            texx=386;
-            texXMax=452;
+            texx=384;
+            texXMax=448;
             break;
 
             case 7:
-            texx=452;
+            texx=448;
             texXMax=512;
             break;
 
             case 8:
-            texx=386;
-            texXMax=452;
+            texx=384;
+            texXMax=448;
             GameController.rotation.eulerAngles=new Vector3(0,-GameController.gameInstance.currentRotatedAngle+180,0);
             flip=true;
             break;
 
             case 9:
             texx=320;
-            texXMax=386;
+            texXMax=384;
             GameController.rotation.eulerAngles=new Vector3(0,-GameController.gameInstance.currentRotatedAngle+180,0);
             flip=true;
             flip=true;

@@ -66,15 +66,15 @@ public class Effects : Car
         else if(m_type==6)//smoke
         {
             renderCtr=1;
-            // Integer division makes Next(5)/40 always 0, so these sizes are effectively fixed.
-            m_height=1.5f+Common.rand.Next(5)/40;
-            m_width=1.1f+Common.rand.Next(5)/40;
+            // Next(5)/40f adds 0 to 0.1 to each size.
+            m_height=1.5f+Common.rand.Next(5)/40f;
+            m_width=1.1f+Common.rand.Next(5)/40f;
         }
         else//other
         {
             renderCtr=5;
-            m_height=1.5f+Common.rand.Next(5)/40;
-            m_width=1.45f+Common.rand.Next(5)/40;
+            m_height=1.5f+Common.rand.Next(5)/40f;
+            m_width=1.45f+Common.rand.Next(5)/40f;
         }
     }
     /// <summary>
@@ -99,14 +99,14 @@ public class Effects : Car
         else if(m_type==6)
         {
             renderCtr=1;
-            m_height=1.5f+Common.rand.Next(5)/40;
-            m_width=1.1f+Common.rand.Next(5)/40;
+            m_height=1.5f+Common.rand.Next(5)/40f;
+            m_width=1.1f+Common.rand.Next(5)/40f;
         }
         else
         {
             renderCtr=5;
-            m_height=1.5f+Common.rand.Next(5)/40;
-            m_width=1.45f+Common.rand.Next(5)/40;
+            m_height=1.5f+Common.rand.Next(5)/40f;
+            m_width=1.45f+Common.rand.Next(5)/40f;
         }
     }
 
@@ -164,7 +164,8 @@ public class Effects : Car
                 GameController.setScale(2.8f-renderCtr%10/10f,2.8f-renderCtr%10/10f,1);
                 xcoordstart=0;
                 // Phases 6, 5 and 4 decrement again here, so together with the decrement at the
-                // end they run at double speed.
+                // end they run at double speed, and both are held while paused.
+                if(!GameController.gamePaused)
                 renderCtr--;
                 xcoordend=190;
                 break;
@@ -176,6 +177,7 @@ public class Effects : Car
                 GameController.setScale(2-renderCtr%10/10f,2-renderCtr%10/10f,1);
                 xcoordstart=190;
                 xcoordend=380;
+                if(!GameController.gamePaused)
                 renderCtr--;
                 if(m_centre[0]<0)
                 {
@@ -192,6 +194,7 @@ public class Effects : Car
                 GameController.setScale(3.4f-renderCtr%10/10f,3.4f-renderCtr%10/10f,1);
                 xcoordstart=190;
                 xcoordend=380;
+                if(!GameController.gamePaused)
                 renderCtr--;
                 if(m_centre[0]<0)
                 {

@@ -2203,11 +2203,11 @@ public class GameController{
         // frame. The value is shown to the nearest 10 and left-padded with zeros.
         if(distanceCoveredLast != (int)(distanceCovered/10)){
             distanceCoveredLast = (int)(distanceCovered/10);
-            if(distanceCovered > 999999){
+            if(distanceCovered > 9999999){
                 RenderingEngine.rdrEngine.distanceValue.text = (distanceCoveredLast*10).ToString();
-            }else if(distanceCovered > 99999){
+            }else if(distanceCovered > 999999){
                 RenderingEngine.rdrEngine.distanceValue.text = "0"+(distanceCoveredLast*10).ToString();
-            }else if(distanceCovered > 9999){
+            }else if(distanceCovered > 99999){
                 RenderingEngine.rdrEngine.distanceValue.text = "00"+(distanceCoveredLast*10).ToString();
             }else if(distanceCovered > 9999){
                 RenderingEngine.rdrEngine.distanceValue.text = "000"+(distanceCoveredLast*10).ToString();

@@ -12,6 +12,8 @@ public class GamePrefabs : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if(instance == this){
+			instance = null;
+		}
 	}
 }

@@ -226,14 +226,14 @@ public class Hero : Car
 			
 			Matrix4x4 TranslationMatrix = Matrix4x4.TRS (new Vector3 (m_centre [0] + Cx, m_centre [1] - 0.04f, m_centre [2] + Cz), GameController.rotation, GameController.scaleVector);
 			GL.MultMatrix (TranslationMatrix);
-			if (jumpCounter >= 64) {
-				jumpCounter = 0;
-			}
 		}
 		else 
 		{
 			Matrix4x4 TranslationMatrix = Matrix4x4.TRS (new Vector3 (m_centre [0] + Cx, m_centre [1] + GameController.translateVector.y, m_centre [2] + Cz), GameController.rotation, GameController.scaleVector);
 			GL.MultMatrix (TranslationMatrix);
+		}
+		if (jumpCounter >= 64) {
+			jumpCounter = 0;
 		}
 		
 		GL.Begin (GL.TRIANGLE_STRIP);
@@ -894,7 +894,7 @@ public class Hero : Car
 		
 		if ((jumpCounter > 28 && jumpCounter < 34) || (jumpCounter > 40 && jumpCounter < 46) || (jumpCounter > 52 && jumpCounter < 58))
 		{
-			Matrix4x4 matrix2 = Matrix4x4.TRS (new Vector3 (m_centre [0] + Cx, m_centre [1] - 0.04f, m_centre [2] + Cz), GameController.rotation, GameController.scaleVector);
+			Matrix4x4 matrix2 = Matrix4x4.TRS (new Vector3 (m_centre [0] + Cx, m_centre [1] - 0.04f + GameController.translateVector.y, m_centre [2] + Cz), GameController.rotation, GameController.scaleVector);
 			GL.MultMatrix (matrix2);
 			if (jumpCounter >= 64) {
 				jumpCounter = 0;
@@ -2932,10 +2932,10 @@ public class Hero : Car
 		}
 		
 		
-		// tyreMotion wraps to the range 0 to 16. Both the % 8 flame cycle and the % 6 tyre cycle
-		// read from this one counter.
+		// tyreMotion wraps to the range 0 to 23, a multiple of both the % 8 flame cycle and the
+		// % 6 tyre cycle that read from this one counter.
 		tyreMotion++;
-		tyreMotion %= 17;
+		tyreMotion %= 24;
 		
 	}
 	
@@ -3452,7 +3452,7 @@ public class Hero : Car
 			
 			if (GameController.gameInstance.testAABBAABB (a, b)) {
 				fs.startContact ();
-				AudioManager.instance.explode.pitch = .8f * ((Common.rand.Next (2)) / 5f);
+				AudioManager.instance.explode.pitch = .8f + ((Common.rand.Next (2)) / 5f);
 				AudioManager.instance.explode.volume = 1.2f;
 				AudioManager.instance.explode.Play ();
 				
@@ -3505,7 +3505,7 @@ public class Hero : Car
 				
 			} else {
 				
-				length = (float)Math.Sqrt (Math.Pow (Cx - rs1.outerSquareVertices [0, 0], 2) + Math.Pow (Cz - rs1.outerSquareVertices [0, 2], 2));
+				length = (float)Math.Sqrt (Math.Pow (m_centre [0] - rs1.outerSquareVertices [0, 0], 2) + Math.Pow (m_centre [2] - rs1.outerSquareVertices [0, 2], 2));
 				
 				
 				

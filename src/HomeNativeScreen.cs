@@ -1029,10 +1029,10 @@ internal class HomeNativeScreen
 
         // wobble of the start label
         float angle = 15f;
-        float step = 0.25f;
-        // The angle stays at 15 except while the counter is between 20 and 39. For example,
-        // counter 22 gives 15.75, counter 27 gives 24.25, counter 32 gives 14.25, and counter 37
-        // gives 5.75.
+        float step = 2f;
+        // The angle stays at 15 except while the counter is between 20 and 39, when it rocks
+        // 15 to 25, back to 5 and up to 15. For example, counter 22 gives 21, counter 27 gives
+        // 19, counter 32 gives 9, and counter 37 gives 11.
         if (renderAnimCounter >= 20 && renderAnimCounter < 25)
         {
             angle = 15f + step * (renderAnimCounter - 19);

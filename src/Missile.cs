@@ -215,7 +215,7 @@ public class Missile : Car
 			}
 			// Lanes 1 and -1 use a narrower quad, which matches the narrower texture strip (0 to
 			// 63 against 64 to 143).
-			if (lane == -1 || lane == 1)
+			if (num5 == -1 || num5 == 1)
 			{
 				GameController.setVerticess(-0.152f, -0.2f, 0f, 0.152f, -0.2f, 0f, -0.152f, 0.2f, 0f, 0.152f, 0.2f, 0f);
 			}
@@ -452,8 +452,8 @@ public class Missile : Car
 					otherCars.destroyed = true;
 					this.isDestroyed = true;
 					this.imageIndexCtr = 0;
-					// Random pitch of 0 or 0.16, because Next(2) yields 0 or 1.
-					AudioManager.instance.missile_explode.pitch = 0.8f * ((float)Common.rand.Next(2) / 5f);
+					// Random pitch of 0.8 or 1.0, because Next(2) yields 0 or 1.
+					AudioManager.instance.missile_explode.pitch = 0.8f + ((float)Common.rand.Next(2) / 5f);
 					AudioManager.instance.missile_explode.volume = 1f;
 					AudioManager.instance.missile_explode.Play();
 					return;

@@ -944,10 +944,10 @@ public class OtherCars:Car {
 			GameController.globalGLDraw();
 			GL.End();
 		}
-		// Kept below 17 so the counter never overflows; the wrap at 17 is not a multiple of 6, so
-		// the frame sequence skips a little at the wrap.
+		// Kept below 24 so the counter never overflows; the wrap at 24 is a multiple of 6, so
+		// the frame sequence runs on evenly at the wrap.
 		tyreMotion++;
-		tyreMotion%=17;
+		tyreMotion%=24;
 	}
 	
 	public void AdjustPositions() {
@@ -955,14 +955,14 @@ public class OtherCars:Car {
 		// about every 400 frames across the whole traffic. Each new car resets it to 100.
 		if(counterLastHorn--<=0) {
 			if(Common.rand.Next(30)==0) {
-				// Rand.Next(3)/10 is 0, 0.1 or 0.2, so pitch is 0, 0.09 or 0.18.
-				AudioManager.instance.horn1.pitch=0.9f*(Common.rand.Next(3)/10f);
+				// Rand.Next(3)/10 is 0, 0.1 or 0.2, so pitch is 0.9, 1.0 or 1.1.
+				AudioManager.instance.horn1.pitch=0.9f+(Common.rand.Next(3)/10f);
 				AudioManager.instance.horn1.volume=0.2f;
 				AudioManager.instance.horn1.Play();
 
 			}
 			else if(Common.rand.Next(70)==1){
-				AudioManager.instance.horn2.pitch=0.9f*(Common.rand.Next(3)/10f);
+				AudioManager.instance.horn2.pitch=0.9f+(Common.rand.Next(3)/10f);
 				AudioManager.instance.horn2.volume=0.2f;
 				AudioManager.instance.horn2.Play();
 			}
@@ -988,6 +988,7 @@ public class OtherCars:Car {
 			velocity[2]+=-1*g;  
 			if(m_centre[1]<-4.5) {
 				m_centre[1]=-4.5f;
+				velocity[1]=0;
 			}
 			
 		}

@@ -154,6 +154,7 @@ public class RoadSegment
 		        int count = Common.rand.Next(mxCt);
 		        for (int j = 0; j < count; j++)
 		        {
+		            int side = Common.rand.Next(2);
 		            for (int i = 0; i < 3; i++)
 		            {
 		                int treeNo = 0;
@@ -170,6 +171,7 @@ public class RoadSegment
                             }
                             else
                             {
+                                treeNo = treeType;
                                 if (treeType != 0)
                                 {
                                     treeType = 0;
@@ -201,7 +203,7 @@ public class RoadSegment
 		                // 16, plus 7 for desert type 4. Rows are spread along 100 units: count 2
 		                // gives 100 and 50.
 		                TreesAndSignBoards tsb =
-		                    new TreesAndSignBoards((Common.rand.Next(2) == 0 ? (-1 * 1) * 6 - i * 5 + -1 * yy : (1 * 1) * 6 + i * 5 + yy), this,
+		                    new TreesAndSignBoards((side == 0 ? (-1 * 1) * 6 - i * 5 + -1 * yy : (1 * 1) * 6 + i * 5 + yy), this,
 		                        (float)(100.0 * (count - j) / count), treeNo);
 		                treesAndSignBoardsList.Add(tsb);
 		            }

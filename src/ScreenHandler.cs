@@ -13,6 +13,8 @@ public class ScreenHandler : MonoBehaviour {
 	}
 
 	void OnDestroy(){
-		instance = null;
+		if(instance == this){
+			instance = null;
+		}
 	}
 }

@@ -70,7 +70,7 @@ public class VelrinorBoard : MonoBehaviour {
 		// succeeded.
 		calledInitStart = true;
 		string osVersion = System.Environment.OSVersion.Version.ToString();
-		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\", \"device_info\":{ \"os\":\"wp\", \"osversion\": \"" + osVersion + "\",\"model\":\"GT-I9300\", \"isemulator\": false, \"gameversion\": \"1.0\", \"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" }, \"request\": { \"type\": \"check device Id\" } }}";
+		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\", \"device_info\":{ \"os\":\"wp\", \"osversion\": \"" + osVersion + "\",\"model\":\"GT-I9300\", \"isemulator\": false, \"gameversion\": \"1.0\", \"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" }, \"request\": { \"type\": \"check device Id\" } }}";
 		WWWForm form = new WWWForm();
 		form.AddField("request", postData);
 		WWW itemsData = new WWW(myUri, form);
@@ -135,7 +135,7 @@ public class VelrinorBoard : MonoBehaviour {
 
 	IEnumerator startSubmitScore (string myUri)
 	{
-		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update and send score\", \"data\":{ \"score\":\"" + (int)currentScore + "\" } } }}";
+		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update and send score\", \"data\":{ \"score\":\"" + (int)currentScore + "\" } } }}";
 		WWWForm form = new WWWForm();
 		form.AddField("request", postData);
 		WWW itemsData = new WWW(myUri, form);
@@ -313,7 +313,7 @@ public class VelrinorBoard : MonoBehaviour {
 	
 	IEnumerator startFetchScore (string myUri)
 	{
-		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch Scores And Ranks\" } }}";
+		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch Scores And Ranks\" } }}";
 		WWWForm form = new WWWForm();
 		form.AddField("request", postData);
 		WWW itemsData = new WWW(myUri, form);
@@ -410,7 +410,7 @@ public class VelrinorBoard : MonoBehaviour {
 	
 	IEnumerator startFetchNextScore (string myUri)
 	{
-		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch scores\", \"data\":{ \"scope\":\"24hrs\" , \"startingrank\":\"" + minrank + "\",\"endingrank\":\"" + maxrank + "\"} } }}";
+		string postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + (leaderBoard+1) + "\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"fetch scores\", \"data\":{ \"scope\":\"24hrs\" , \"startingrank\":\"" + minrank + "\",\"endingrank\":\"" + maxrank + "\"} } }}";
 		WWWForm form = new WWWForm();
 		form.AddField("request", postData);
 		WWW itemsData = new WWW(myUri, form);		
@@ -488,9 +488,9 @@ public class VelrinorBoard : MonoBehaviour {
 		// The email array is sent only when the address contains "@"; otherwise only the name is
 		// updated.
 		if(EmailId.Contains ("@")){
-			postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\",\"email\":[\"" + JsonEscape(EmailId) + "\"] } } }}";
+			postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\",\"email\":[\"" + JsonEscape(EmailId) + "\"] } } }}";
 		}else{
-			postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\" } } }}";
+			postData = "{\"timestamp\": \"" + System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\", \"gameid\": \"" + Gameid + "\", \"debug\": \"true\", \"data\":{ \"request_id\":\"" + Gameid + "1\",\"deviceId\":\"" + WWW.EscapeURL(deviceId) + "\" , \"request\": { \"type\": \"update userProfile\", \"data\":{ \"userName\":\"" + JsonEscape(PlayerName) + "\" } } }}";
 		}
 		WWWForm form = new WWWForm();
 		form.AddField("request", postData);

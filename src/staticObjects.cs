@@ -148,7 +148,7 @@ public class staticObjects : Car {
             float gravity = -1.5f;
 
             // From a hit (vy 4), y goes -4.5, -2.0, -1.0, -1.5, -3.5, then clamps at -4.5. Over
-            // those steps vy goes 2.5, 1.0, -0.5, -2.0, -3.5.
+            // those steps vy goes 2.5, 1.0, -0.5, -2.0, -3.5, and back to 0 at the clamp.
             this.m_centre[1] += (gravity + this.velocity[1]);
             this.velocity[1] += gravity;
 
@@ -162,6 +162,7 @@ public class staticObjects : Car {
             if (this.m_centre[1] < -4.5)
             {
                 this.m_centre[1] = (float)(-4.5);
+                this.velocity[1] = 0.0f;
             }
         }
         else{

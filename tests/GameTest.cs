@@ -96,8 +96,20 @@ public abstract class GameTest : IDisposable
 		return GameController.gameInstance;
 	}
 
+	/// <summary>Every random draw of the game gives 0 until the test ends.</summary>
+	protected static void DrawZero()
+	{
+		Common.rand2 = new ZeroRandom();
+	}
+
+	class ZeroRandom : Random
+	{
+		public override int Next(int maxValue) { return 0; }
+	}
+
 	public void Dispose()
 	{
+		Common.rand2 = new Random();
 		scene.Destroy();
 		if (server != null) server.Stop();
 		File.Delete(prefs);

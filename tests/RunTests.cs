@@ -138,6 +138,58 @@ public class RunTests : GameTest
 	}
 
 	[Fact]
+	public void AMissileHitOnACarExplodesAtAnAudiblePitch()
+	{
+		GameController game = StartRun();
+		game.otherCarList.Clear();
+		Run("swipe down");
+		Missile missile = game.missile;
+		OtherCars car = new OtherCars(missile.lane, game.roadIndexOfHero + 1, 0);
+		game.otherCarList.Add(car);
+		DrawZero();
+		FramesUntil(() => car.destroyed, 100);
+		Assert.Equal(0.8f, AudioManager.instance.missile_explode.pitch);
+	}
+
+	[Fact]
+	public void AHitCarAndAHitRoadObjectLandAndAreRemoved()
+	{
+		GameController game = StartRun();
+		int ahead = game.roadIndexOfHero + 2;
+		OtherCars car = new OtherCars(game.m_hero.lane, ahead, 0);
+		staticObjects rock = new staticObjects(game.m_hero.lane, ahead, 0, 0);
+		game.otherCarList.Add(car);
+		game.staticBaracadesList.Add(rock);
+		car.startContact();
+		rock.startContact();
+		Run("frames 10");
+		Assert.DoesNotContain(car, game.otherCarList);
+		Assert.DoesNotContain(rock, game.staticBaracadesList);
+	}
+
+	[Fact]
+	public void OnALeftCurveTheCarCoversHalfItsSpeedAsOnAStraight()
+	{
+		GameController game = StartRun();
+		game.otherCarList.Clear();
+		game.coinsList.Clear();
+		game.powerList.Clear();
+		game.staticBaracadesList.Clear();
+		game.staticVlcList.Clear();
+		RoadSegment straight = game.roadSegmentList[game.roadIndexOfHero];
+		float[,] entry = new float[2, 3];
+		for (int i = 0; i < 3; i++)
+		{
+			entry[0, i] = straight.outerSquareVertices[0, i];
+			entry[1, i] = straight.outerSquareVertices[1, i];
+		}
+		game.roadSegmentList[game.roadIndexOfHero] = new RoadSegment(entry, -29);
+		float distance = game.distanceCovered;
+		game.m_hero.AdjustPositions();
+		Assert.Equal(game.m_hero.speed / 2, game.distanceCovered - distance, 3);
+	}
+
+	[Fact]
 	public void TheZoneHistoryTakesTheNewZone()
 	{
 		GameController game = GameController.gameInstance;
