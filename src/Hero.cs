@@ -102,8 +102,7 @@ public class Hero : Car
 
 		// While a lane change is counting down, the sprite offsets follow prevLane, so the art
 		// does not flip before the car has moved across.
-		int q = (laneChangeLane <= 0) ? lane : prevLane;
-		switch (q) {
+		switch ((laneChangeLane <= 0) ? lane : prevLane) {
 		case -3: //Adjust left
 			GameController.addTranslate (-0.05f, 0, 0);
 			break;
@@ -151,8 +150,7 @@ public class Hero : Car
 		}
 
 		
-		int p = (laneChangeLane <= 0) ? lane : prevLane;
-		switch (p) {
+		switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3: //Adjust left
 			GameController.addTranslate (-0.05f, 0, 0);
 			break;
@@ -174,8 +172,7 @@ public class Hero : Car
 		// Lanes 1 and -1 sample texture columns 0 to 100, and lanes 3 and -3 sample columns 100 to
 		// 200, out of 256. The negative lanes reuse the same columns and turn the quad 180 degrees
 		// in yaw to mirror it.
-		int S = (laneChangeLane <= 0) ? lane : prevLane;
-		switch (S) {
+		switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case 3:
 
 			tWidth = 100;
@@ -275,14 +272,12 @@ public class Hero : Car
 		// added on top of it.
 		GameController.addTranslate (-0.278f, -0.6f, 0);
 		
-		int ty = GameController.gameInstance.carIndex;
-		switch (ty) {
+		switch (GameController.gameInstance.carIndex) {
 			
 			
 		case 0: //Maruti 800 
 			
-			int cn = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (cn) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (-0.37f, -0.25f, 0);
 				break;
@@ -304,8 +299,7 @@ public class Hero : Car
 			
 			//------------------------//
 			case 1: //superemo
-				int v = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (v) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.35f, -0.33f, 0);
 					break;
@@ -327,8 +321,7 @@ public class Hero : Car
 				
 			case 2: //ricktruck
 				
-				int x = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (x) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.33f, -0.3f, 0);
 					break;
@@ -349,8 +342,7 @@ public class Hero : Car
 				//---------------------//
 				
 			case 3: //fiat
-				int sa = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (sa) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.34f, -0.33f, 0);
 					break;
@@ -371,8 +363,7 @@ public class Hero : Car
 				//---------------------//
 			case 4: //Electra
 				
-				int b = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (b) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.365f, -0.335f, 0);
 					break;
@@ -393,8 +384,7 @@ public class Hero : Car
 				//---------------------//
 			case 5: //Chevrolet
 				
-				int c = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (c) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.39f, -0.3f, 0);
 					break;
@@ -416,8 +406,7 @@ public class Hero : Car
 				
 			case 6: //Toyota
 				
-				int d = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (d) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.34f, -0.32f, 0);
 					break;
@@ -439,8 +428,7 @@ public class Hero : Car
 				
 			case 7: //swift
 				
-				int e = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (e) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.42f, -0.33f, 0);
 					break;
@@ -462,8 +450,7 @@ public class Hero : Car
 				
 			case 8: //tata
 				
-				int f = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (f) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.29f, -0.32f, 0);
 					break;
@@ -485,8 +472,7 @@ public class Hero : Car
 				
 			case 9: //lancer
 				
-				int g = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (g) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.3f, -0.33f, 0);
 					break;
@@ -508,8 +494,7 @@ public class Hero : Car
 				
 			case 10: //hummer
 				
-				int h = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (h) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.33f, -0.3f, 0);
 					break;
@@ -531,8 +516,7 @@ public class Hero : Car
 				
 			case 11: //corvette
 				
-				int i = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (i) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case -3:
 					GameController.addTranslate (-0.39f, -0.35f, 0);
 					break;
@@ -561,8 +545,7 @@ public class Hero : Car
 		
 		// tyreMotion % 8 gives four flame frames, each held for two renders, in a strip 64 pixels
 		// wide. For example, value 5 selects columns 32 to 48.
-		int h1 = (tyreMotion % 8);
-		switch (h1) {
+		switch (tyreMotion % 8) {
 			
 			
 		case 0:
@@ -639,13 +622,11 @@ public class Hero : Car
 		
 		// These offsets are added to the left flame's position, which moves the second flame to
 		// the right-hand exhaust.
-		int t = GameController.gameInstance.carIndex;
-		switch (t) {
+		switch (GameController.gameInstance.carIndex) {
 			
 		case 0: //Maruti 800 
 			
-			int r = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (r) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0.05f, 0);
 				break;
@@ -666,8 +647,7 @@ public class Hero : Car
 			
 			
 		case 1: //superemo
-			int i3 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i3) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -686,8 +666,7 @@ public class Hero : Car
 			break;
 			
 		case 2: //ricktruck
-			int i4 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i4) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -706,8 +685,7 @@ public class Hero : Car
 			break;
 			
 		case 3: //fiat
-			int i5 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i5) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -726,8 +704,7 @@ public class Hero : Car
 			break;
 			
 		case 4: //Electra
-			int i8 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i8) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -746,8 +723,7 @@ public class Hero : Car
 			break;
 			
 		case 5: //Chevrolet
-			int i7 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i7) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.71f, -0, 0);
 				break;
@@ -766,8 +742,7 @@ public class Hero : Car
 			break;
 			
 		case 6: //Toyota
-			int i1 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i1) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -786,8 +761,7 @@ public class Hero : Car
 			break;
 			
 		case 7: //swift
-			int i10 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i10) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.81f, -0, 0);
 				break;
@@ -806,8 +780,7 @@ public class Hero : Car
 			break;
 			
 		case 8: //tata
-			int i11 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i11) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -826,8 +799,7 @@ public class Hero : Car
 			break;
 			
 		case 9: //lancer
-			int i12 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i12) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.71f, -0, 0);
 				break;
@@ -846,8 +818,7 @@ public class Hero : Car
 			break;
 			
 		case 10: //hummer
-			int i13 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i13) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -866,8 +837,7 @@ public class Hero : Car
 			break;
 			
 		case 11: //corvette
-			int i2 = (laneChangeLane <= 0) ? lane : prevLane;
-			switch (i2) {
+			switch ((laneChangeLane <= 0) ? lane : prevLane) {
 			case -3:
 				GameController.addTranslate (0.7f, -0, 0);
 				break;
@@ -931,8 +901,7 @@ public class Hero : Car
 		GameController.addTranslate (0.1f, -0.2f, 0);			//adjust y top-left
 		RenderingEngine.rdrEngine.setMaterialPass (5);
 		
-		int ty = (laneChangeLane <= 0) ? lane : prevLane;
-		switch (ty) {
+		switch ((laneChangeLane <= 0) ? lane : prevLane) {
 		case -3:
 			GameController.addTranslate (-0.18f, -0.16f, 0);
 			break;
@@ -956,12 +925,10 @@ public class Hero : Car
 			float Theight2 = 0;
 			//---------------------//
 			
-			int tf = GameController.gameInstance.carIndex;
-			switch (tf) {
+			switch (GameController.gameInstance.carIndex) {
 				
 			case 0: //Maruti 800	
-				int pu1 = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (pu1) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
@@ -969,8 +936,7 @@ public class Hero : Car
 					// tyreMotion % 6 gives three tyre frames, each held for two renders. Lanes 3
 					// and -1 use rows 37 to 85 of the 256-pixel sheet; lanes 1 and -3 use rows 108
 					// to 156.
-					int mmm1 = tyreMotion % 6;
-					switch (mmm1) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1004,8 +970,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int uu2 = tyreMotion % 6;
-					switch (uu2) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1057,8 +1022,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int muu = tyreMotion % 6;
-					switch (muu) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1095,8 +1059,7 @@ public class Hero : Car
 						
 					}
 					
-					int ms = tyreMotion % 6;
-					switch (ms) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1128,13 +1091,11 @@ public class Hero : Car
 				
 				//-----------------------------//
 			case 1: //supercolo
-				int in1 = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (in1) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
-					int zz8 = tyreMotion % 6;
-					switch (zz8) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1169,8 +1130,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int wr1 = tyreMotion % 6;
-					switch (wr1) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1221,8 +1181,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int aa8 = tyreMotion % 6;
-					switch (aa8) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1257,8 +1216,7 @@ public class Hero : Car
 						
 					}
 					
-					int bb1 = tyreMotion % 6;
-					switch (bb1) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1288,14 +1246,12 @@ public class Hero : Car
 				
 			case 2: //ricktruck
 				
-				int mm = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (mm) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int a8 = tyreMotion % 6;
-					switch (a8) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1330,8 +1286,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int ac = tyreMotion % 6;
-					switch (ac) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1382,8 +1337,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int ad = tyreMotion % 6;
-					switch (ad) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1418,8 +1372,7 @@ public class Hero : Car
 						
 					}
 					
-					int ae = tyreMotion % 6;
-					switch (ae) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1450,14 +1403,12 @@ public class Hero : Car
 				
 			case 3: //fiat
 				
-				int pm = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (pm) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int ar = tyreMotion % 6;
-					switch (ar) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1492,8 +1443,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int aas = tyreMotion % 6;
-					switch (aas) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1543,8 +1493,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int at = tyreMotion % 6;
-					switch (at) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1579,8 +1528,7 @@ public class Hero : Car
 						
 					}
 					
-					int av = tyreMotion % 6;
-					switch (av) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1609,14 +1557,12 @@ public class Hero : Car
 				//---------------------//
 			case 4: //Electra
 				
-				int aq = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (aq) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int aw = tyreMotion % 6;
-					switch (aw) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1651,8 +1597,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int ax = tyreMotion % 6;
-					switch (ax) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1702,8 +1647,7 @@ public class Hero : Car
 						
 					}Theight1 = 85;
 					Theight2 = 37;
-					int ay = tyreMotion % 6;
-					switch (ay) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1738,8 +1682,7 @@ public class Hero : Car
 						
 					}
 					
-					int az = tyreMotion % 6;
-					switch (az) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1770,14 +1713,12 @@ public class Hero : Car
 				//---------------------//
 			case 5: //Chevrolet
 				
-				int ba = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (ba) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int bs = tyreMotion % 6;
-					switch (bs) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1812,8 +1753,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int bd = tyreMotion % 6;
-					switch (bd) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1864,8 +1804,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int be = tyreMotion % 6;
-					switch (be) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1901,8 +1840,7 @@ public class Hero : Car
 						
 					}
 					
-					int bf = tyreMotion % 6;
-					switch (bf) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -1934,14 +1872,12 @@ public class Hero : Car
 				
 			case 6: //Toyota
 				
-				int bg = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (bg) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int bh = tyreMotion % 6;
-					switch (bh) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -1976,8 +1912,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int bj = tyreMotion % 6;
-					switch (bj) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2028,8 +1963,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int bk = tyreMotion % 6;
-					switch (bk) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2064,8 +1998,7 @@ public class Hero : Car
 						
 					}
 					
-					int bl = tyreMotion % 6;
-					switch (bl) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2095,14 +2028,12 @@ public class Hero : Car
 				break;
 				//---------------------//
 			case 7: //swift
-				int bm = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (bm) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int bz = tyreMotion % 6;
-					switch (bz) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2137,8 +2068,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int cm = tyreMotion % 6;
-					switch (cm) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2189,8 +2119,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int cn = tyreMotion % 6;
-					switch (cn) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2225,8 +2154,7 @@ public class Hero : Car
 						
 					}
 					
-					int cl = tyreMotion % 6;
-					switch (cl) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2258,14 +2186,12 @@ public class Hero : Car
 				
 			case 8: //tata
 				
-				int cc = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (cc) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int cd = tyreMotion % 6;
-					switch (cd) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2300,8 +2226,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int ce = tyreMotion % 6;
-					switch (ce) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2352,8 +2277,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int cf = tyreMotion % 6;
-					switch (cf) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2388,8 +2312,7 @@ public class Hero : Car
 						
 					}
 					
-					int cg = tyreMotion % 6;
-					switch (cg) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2419,14 +2342,12 @@ public class Hero : Car
 				//---------------------//
 				
 			case 9: //lancer
-				int ch = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (ch) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int ci = tyreMotion % 6;
-					switch (ci) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2461,8 +2382,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int cj = tyreMotion % 6;
-					switch (cj) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2513,8 +2433,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int ck = tyreMotion % 6;
-					switch (ck) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2549,8 +2468,7 @@ public class Hero : Car
 						
 					}
 					
-					int cl = tyreMotion % 6;
-					switch (cl) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2582,14 +2500,12 @@ public class Hero : Car
 				
 			case 10: //hummer
 				
-				int cw = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (cw) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 					Theight1 = 85;
 					Theight2 = 37;
 					
-					int cn = tyreMotion % 6;
-					switch (cn) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2624,8 +2540,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int co = tyreMotion % 6;
-					switch (co) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2676,8 +2591,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int cp = tyreMotion % 6;
-					switch (cp) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2712,8 +2626,7 @@ public class Hero : Car
 						
 					}
 					
-					int cq = tyreMotion % 6;
-					switch (cq) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2745,14 +2658,12 @@ public class Hero : Car
 				
 			case 11: //corvette
 				
-				int cr = (laneChangeLane <= 0) ? lane : prevLane;
-				switch (cr) {
+				switch ((laneChangeLane <= 0) ? lane : prevLane) {
 				case 3:
 										Theight1 = 85;
 					Theight2 = 37;
 					
-					int cs = tyreMotion % 6;
-					switch (cs) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2787,8 +2698,7 @@ public class Hero : Car
 					
 				case 1:
 					
-					int ct = tyreMotion % 6;
-					switch (ct) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -2839,8 +2749,7 @@ public class Hero : Car
 					}
 					Theight1 = 85;
 					Theight2 = 37;
-					int cu = tyreMotion % 6;
-					switch (cu) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 56;
@@ -2875,8 +2784,7 @@ public class Hero : Car
 						
 					}
 					
-					int cv = tyreMotion % 6;
-					switch (cv) {
+					switch (tyreMotion % 6) {
 					case 0:
 					case 1:
 						tWidth = 58;
@@ -3172,9 +3080,9 @@ public class Hero : Car
 		
 		for (int i = 0; i < GameController.gameInstance.otherCarList.Count; i++) {
 			
-			OtherCars fs = GameController.gameInstance.otherCarList [i];
+			OtherCars otherCar = GameController.gameInstance.otherCarList [i];
 			// Objects with roadIndex above 4 are skipped, so only nearby objects are tested.
-			if (fs.roadIndex > 4 || fs.isDestroyed || fs.destroyed) {	//crash objects reach behind camera, irrelevant to check collision
+			if (otherCar.roadIndex > 4 || otherCar.isDestroyed || otherCar.destroyed) {	//crash objects reach behind camera, irrelevant to check collision
 				continue;
 			}
 			
@@ -3187,13 +3095,13 @@ public class Hero : Car
             a.r [1] = 0.35f;
 			a.r [2] = 0.5f;
 			
-			b.c [0] = fs.m_centre [0];
-			b.c [1] = fs.m_centre [1];
-			b.c [2] = fs.m_centre [2];
+			b.c [0] = otherCar.m_centre [0];
+			b.c [1] = otherCar.m_centre [1];
+			b.c [2] = otherCar.m_centre [2];
 			
 			b.r [0] = 0.55f;
 			// Vehicles with color below 3 get a 2.35-tall box, so they are hit at any jump height.
-			if (fs.color < 3) {
+			if (otherCar.color < 3) {
 				b.r [1] = 2.35f;
 			} else {
                 b.r [1] = 0.35f;
@@ -3206,16 +3114,16 @@ public class Hero : Car
 				    && !GameController.gameInstance.headStartOn) {
 					// The struck car is pushed ahead by at least 0.4 for 40 counts. The hero drops
 					// to 0.6 and goes back to its saved position.
-					fs.speedIncreasedValue = (float)((speed / 2 - fs.speed) > 0.4f ? (speed / 2 - fs.speed) : 0.4f);
-					fs.increasedSpeedcounter = 40;
-					fs.speed += fs.speedIncreasedValue;
+					otherCar.speedIncreasedValue = (float)((speed / 2 - otherCar.speed) > 0.4f ? (speed / 2 - otherCar.speed) : 0.4f);
+					otherCar.increasedSpeedcounter = 40;
+					otherCar.speed += otherCar.speedIncreasedValue;
 					speed = 0.6f;
 					m_centre [0] = prevM_centre [0];
 					m_centre [1] = prevM_centre [1];
 					m_centre [2] = prevM_centre [2];
 					
 					
-					//#Increament1: Decrease score by Car crash damage
+					// Decrease score by Car crash damage
 					GameController.gameInstance.coinsCollected -= (int)Common.carlist [GameController.gameInstance.carIndex].carCrashDamage;
 					
 					// Common.rand.Next(2) is 0 or 1, so the skid pitch is 0.8 or 1.6.
@@ -3247,17 +3155,17 @@ public class Hero : Car
 				} else {
 					// While boosting, hitting traffic only triggers the other car's contact
 					// response. There is no penalty and speed is kept.
-					fs.startContact ();
+					otherCar.startContact ();
 					Effects hitEffect = new Effects (3, m_centre);
 					effectsList.Add (hitEffect);
-					int sii = AudioManager.instance.freeHitSoundIndex ();
+					int soundIndex = AudioManager.instance.freeHitSoundIndex ();
 					// freeHitSoundIndex returns -1 when no hit source is free, and then no sound
 					// is played. The pitch is 0.9 or about 1.23.
-					if (sii != -1) {
-						AudioManager.instance.hit [sii].pitch = .9f + Common.rand.Next (2) / 3.0f;
-						AudioManager.instance.hit [sii].volume = 0.9f;
+					if (soundIndex != -1) {
+						AudioManager.instance.hit [soundIndex].pitch = .9f + Common.rand.Next (2) / 3.0f;
+						AudioManager.instance.hit [soundIndex].volume = 0.9f;
 						
-						AudioManager.instance.hit [sii].Play ();
+						AudioManager.instance.hit [soundIndex].Play ();
 					}
 				}
 				
@@ -3270,8 +3178,8 @@ public class Hero : Car
 		 * */
 		for (int i = 0; i < GameController.gameInstance.coinsList.Count; i++) {
 			
-			Coin fs = GameController.gameInstance.coinsList [i];
-			if (fs.roadIndex > 4 || fs.destroyed) {
+			Coin coin = GameController.gameInstance.coinsList [i];
+			if (coin.roadIndex > 4 || coin.destroyed) {
 				continue;
 			}
 			
@@ -3285,9 +3193,9 @@ public class Hero : Car
 			a.r [1] = 0.45f;
 			a.r [2] = 0.6f;
 			
-			b.c [0] = fs.m_centre [0];
-			b.c [1] = fs.m_centre [1];
-			b.c [2] = fs.m_centre [2];
+			b.c [0] = coin.m_centre [0];
+			b.c [1] = coin.m_centre [1];
+			b.c [2] = coin.m_centre [2];
 			
 			b.r [0] = .7f;
 			b.r [1] = 0.45f;
@@ -3296,12 +3204,12 @@ public class Hero : Car
 			if (GameController.gameInstance.testAABBAABB (a, b)) {
 				// The coin is flagged destroyed before scoring, so the next update skips it and it
 				// is counted once.
-				fs.destroyed = true;
+				coin.destroyed = true;
 				
-				//#Increment: Add a coin
+				// Add a coin
 				GameController.gameInstance.coinsCollected += 1;
 
-				fs.startContact ();
+				coin.startContact ();
 				
 			}
 		}
@@ -3311,8 +3219,8 @@ public class Hero : Car
 		 * */
 		for (int i = 0; i < GameController.gameInstance.staticVlcList.Count; i++) {
 			
-			staticObjects fs = GameController.gameInstance.staticVlcList [i];
-			if (fs.roadIndex > 4 || fs.isDestroyed || fs.destroyed) {	//crash objects reach behind camera, irrelevant to check collision
+			staticObjects vehicle = GameController.gameInstance.staticVlcList [i];
+			if (vehicle.roadIndex > 4 || vehicle.isDestroyed || vehicle.destroyed) {	//crash objects reach behind camera, irrelevant to check collision
 				continue;
 			}
 			
@@ -3325,16 +3233,16 @@ public class Hero : Car
 			a.r [1] = 0.35f;
 			a.r [2] = 0.5f;
 			
-			b.c [0] = fs.m_centre [0];
-			b.c [1] = fs.m_centre [1];
-			b.c [2] = fs.m_centre [2];
+			b.c [0] = vehicle.m_centre [0];
+			b.c [1] = vehicle.m_centre [1];
+			b.c [2] = vehicle.m_centre [2];
 			
 			b.r [0] = 0.55f;
 			b.r [1] = 0.35f;
 			b.r [2] = 0.5f;
 			
 			if (GameController.gameInstance.testAABBAABB (a, b)) {
-				fs.startContact ();
+				vehicle.startContact ();
 				if (GameController.gameInstance.powerType % 2 != 0
 				    && GameController.gameInstance.powerType % 5 != 0
 				    && !GameController.gameInstance.headStartOn) {
@@ -3344,12 +3252,12 @@ public class Hero : Car
 					
 					// Outside boost, type 1 objects charge the vlcBreak cost and others charge
 					// barracadeBreak. Unlike traffic, the car keeps its speed and position.
-					if (fs.type == 1) {
+					if (vehicle.type == 1) {
 					
-						//#Increment: reduce coins by breaking Vehicle
+						// reduce coins by breaking Vehicle
 						GameController.gameInstance.coinsCollected -= (int)Common.carlist [GameController.gameInstance.carIndex].vlcBreak;
 					} else {
-						//#Increment: reduce coins by breaking Barricade
+						// reduce coins by breaking Barricade
 						GameController.gameInstance.coinsCollected -= (int)Common.carlist [GameController.gameInstance.carIndex].barracadeBreak;
 					}
 					Effects crashEffect = new Effects (0, m_centre);
@@ -3359,11 +3267,11 @@ public class Hero : Car
 					Effects hitEffect = new Effects (3, m_centre);
 					effectsList.Add (hitEffect);
 				}
-				int sii = AudioManager.instance.freeHitSoundIndex ();
-				if (sii != -1) {
-					AudioManager.instance.hit [sii].pitch = .9f + Common.rand.Next (2) / 3.0f;
-					AudioManager.instance.hit [sii].volume = 0.9f;
-					AudioManager.instance.hit [sii].Play ();
+				int soundIndex = AudioManager.instance.freeHitSoundIndex ();
+				if (soundIndex != -1) {
+					AudioManager.instance.hit [soundIndex].pitch = .9f + Common.rand.Next (2) / 3.0f;
+					AudioManager.instance.hit [soundIndex].volume = 0.9f;
+					AudioManager.instance.hit [soundIndex].Play ();
 				}			
 			}
 		}
@@ -3374,8 +3282,8 @@ public class Hero : Car
 		
 		for (int i = 0; i < GameController.gameInstance.staticBaracadesList.Count; i++) {
 			
-			staticObjects fs = GameController.gameInstance.staticBaracadesList [i];
-			if (fs.roadIndex > 4 || fs.isDestroyed || fs.destroyed) {	//crash objects reach behind camera, irrelevant to check collision
+			staticObjects barricade = GameController.gameInstance.staticBaracadesList [i];
+			if (barricade.roadIndex > 4 || barricade.isDestroyed || barricade.destroyed) {	//crash objects reach behind camera, irrelevant to check collision
 				continue;
 			}
 			
@@ -3388,9 +3296,9 @@ public class Hero : Car
 			a.r [1] = 0.35f;
 			a.r [2] = 0.5f;
 			
-			b.c [0] = fs.m_centre [0];
-			b.c [1] = fs.m_centre [1];
-			b.c [2] = fs.m_centre [2];
+			b.c [0] = barricade.m_centre [0];
+			b.c [1] = barricade.m_centre [1];
+			b.c [2] = barricade.m_centre [2];
 			
 			b.r [0] = 0.55f;
 			b.r [1] = 0.35f;
@@ -3398,16 +3306,16 @@ public class Hero : Car
 
 			
 			if (GameController.gameInstance.testAABBAABB (a, b)) {
-				fs.startContact ();
+				barricade.startContact ();
 				if (GameController.gameInstance.powerType % 2 != 0
 				    && GameController.gameInstance.powerType % 5 != 0
 				    && !GameController.gameInstance.headStartOn) {
-					if (fs.type == 1) {
-						//#Increment: reduce coins by breaking Vehicle
+					if (barricade.type == 1) {
+						// reduce coins by breaking Vehicle
 						GameController.gameInstance.coinsCollected -= (int)Common.carlist [GameController.gameInstance.carIndex].vlcBreak;
 
 					} else {
-						//#Increment: reduce coins by breaking Barricade
+						// reduce coins by breaking Barricade
 						GameController.gameInstance.coinsCollected -= (int)Common.carlist [GameController.gameInstance.carIndex].barracadeBreak;
 					}
 					Effects crashEffect = new Effects (0, m_centre);
@@ -3417,11 +3325,11 @@ public class Hero : Car
 					Effects hitEffect = new Effects (3, m_centre);
 					effectsList.Add (hitEffect);
 				}
-				int sii = AudioManager.instance.freeHitSoundIndex ();
-				if (sii != -1) {
-					AudioManager.instance.hit [sii].pitch = .9f + Common.rand.Next (2) / 3.0f;
-					AudioManager.instance.hit [sii].volume = 0.9f;
-					AudioManager.instance.hit [sii].Play ();
+				int soundIndex = AudioManager.instance.freeHitSoundIndex ();
+				if (soundIndex != -1) {
+					AudioManager.instance.hit [soundIndex].pitch = .9f + Common.rand.Next (2) / 3.0f;
+					AudioManager.instance.hit [soundIndex].volume = 0.9f;
+					AudioManager.instance.hit [soundIndex].Play ();
 				}
 			}
 		}
@@ -3430,7 +3338,7 @@ public class Hero : Car
 		//collision with power 
 		for (int i = 0; i < GameController.gameInstance.powerList.Count; i++) {
 			
-			Power fs = GameController.gameInstance.powerList [i];
+			Power power = GameController.gameInstance.powerList [i];
 			a.c [0] = m_centre [0];
 			a.c [1] = m_centre [1];
 			a.c [2] = m_centre [2];
@@ -3441,9 +3349,9 @@ public class Hero : Car
 
 			
 			
-			b.c [0] = fs.m_centre [0];
-			b.c [1] = fs.m_centre [1];
-			b.c [2] = fs.m_centre [2];
+			b.c [0] = power.m_centre [0];
+			b.c [1] = power.m_centre [1];
+			b.c [2] = power.m_centre [2];
 			
 			b.r [0] = .7f;
 			b.r [1] = 0.6f;
@@ -3451,7 +3359,7 @@ public class Hero : Car
 
 			
 			if (GameController.gameInstance.testAABBAABB (a, b)) {
-				fs.startContact ();
+				power.startContact ();
 				AudioManager.instance.explode.pitch = .8f + ((Common.rand.Next (2)) / 5f);
 				AudioManager.instance.explode.volume = 1.2f;
 				AudioManager.instance.explode.Play ();

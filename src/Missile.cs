@@ -76,10 +76,10 @@ public class Missile : Car
 		{
 			this.m_centre[2] = (float)((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2.0);
 			this.m_centre[0] = (float)((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2.0);
-			this.m_centre[0] = this.m_centre[0] + (float)((double)(roadLane) * Math.Cos((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
-			this.m_centre[2] = this.m_centre[2] + (float)((double)(roadLane) * Math.Sin((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
-			this.m_centre[2] = this.m_centre[2] - (float)((double)(distance) * Math.Cos((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
-			this.m_centre[0] = this.m_centre[0] + (float)((double)(distance) * Math.Sin((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			this.m_centre[0] += (float)(roadLane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			this.m_centre[2] += (float)(roadLane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			this.m_centre[2] -= (float)(distance * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			this.m_centre[0] += (float)(distance * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 			this.m_centre[1] = -3.5f;
 			this.currentRotatedAngle = roadSegment.overallAngleAtTimeOfCreation;
 		}
@@ -91,35 +91,25 @@ public class Missile : Car
 			this.m_centre[1] = -4.5f;
 			this.m_centre[2] = (float)((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2.0);
 			this.m_centre[0] = (float)((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2.0);
-			this.m_centre[0] = this.m_centre[0] + (float)((double)(roadLane) * Math.Cos((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
-			this.m_centre[2] = this.m_centre[2] + (float)((double)(roadLane) * Math.Sin((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
-			float num = this.m_centre[0];
-			float num2 = this.m_centre[2];
+			this.m_centre[0] += (float)(roadLane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			this.m_centre[2] += (float)(roadLane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 			if (roadSegment.angle > 0f)
 			{
-				float num3 = roadSegment.outerSquareVertices[1, 0];
-				float num4 = num;
-				float num5 = roadSegment.outerSquareVertices[1, 2];
-				float num6 = num2;
-				float num7 = num4 - num3;
-				float num8 = num6 - num5;
-				float num9 = (float)((double)(num3) + (double)(num7) * Math.Cos((double)Common.DEGREES_TO_RADIANS(distance)) - (double)(num8) * Math.Sin((double)Common.DEGREES_TO_RADIANS(distance)));
-				float num10 = (float)((double)(num5) + ((double)(num7) * Math.Sin((double)Common.DEGREES_TO_RADIANS(distance)) + (double)(num8) * Math.Cos((double)Common.DEGREES_TO_RADIANS(distance))));
-				this.m_centre[0] = num9;
-				this.m_centre[2] = num10;
+				float pivotX = roadSegment.outerSquareVertices[1, 0];
+				float pivotZ = roadSegment.outerSquareVertices[1, 2];
+				float offsetX = this.m_centre[0] - pivotX;
+				float offsetZ = this.m_centre[2] - pivotZ;
+				this.m_centre[0] = (float)(pivotX + offsetX * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - offsetZ * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
+				this.m_centre[2] = (float)(pivotZ + (offsetX * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + offsetZ * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 			}
 			else if (roadSegment.angle < 0f)
 			{
-				float num11 = roadSegment.outerSquareVertices[0, 0];
-				float num12 = num;
-				float num13 = roadSegment.outerSquareVertices[0, 2];
-				float num14 = num2;
-				float num15 = num12 - num11;
-				float num16 = num14 - num13;
-				float num17 = (float)((double)(num11) + (double)(num15) * Math.Cos((double)Common.DEGREES_TO_RADIANS(distance)) - (double)(num16) * Math.Sin((double)Common.DEGREES_TO_RADIANS(distance)));
-				float num18 = (float)((double)(num13) + ((double)(num15) * Math.Sin((double)Common.DEGREES_TO_RADIANS(distance)) + (double)(num16) * Math.Cos((double)Common.DEGREES_TO_RADIANS(distance))));
-				this.m_centre[0] = num17;
-				this.m_centre[2] = num18;
+				float pivotX = roadSegment.outerSquareVertices[0, 0];
+				float pivotZ = roadSegment.outerSquareVertices[0, 2];
+				float offsetX = this.m_centre[0] - pivotX;
+				float offsetZ = this.m_centre[2] - pivotZ;
+				this.m_centre[0] = (float)(pivotX + offsetX * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - offsetZ * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
+				this.m_centre[2] = (float)(pivotZ + (offsetX * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + offsetZ * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 			}
 			// The heading follows the arc, so it is the segment's starting angle plus the degrees
 			// already turned.
@@ -163,42 +153,41 @@ public class Missile : Car
 	public void Render()
 	{
 		GameController.setColor(1f, 1f, 1f, 1f * GameController.gameInstance.globalAlpha);
-		float num = 0f;
-		float num2 = 0f;
-		float num3 = 0f;
+		float texLeft = 0f;
+		float texRight = 0f;
+		float spriteAngle = 0f;
 		// While the missile rides on the car and a lane change is under way, it is drawn for the
 		// lane it is leaving, so the sprite stays in step with the hero car.
-		int num4 = (!this.missileStatic) ? this.lane : ((this.laneChangeCounter <= 0) ? this.lane : this.prevLane);
-		switch (num4)
+		int drawnLane = (!this.missileStatic) ? this.lane : ((this.laneChangeCounter <= 0) ? this.lane : this.prevLane);
+		switch (drawnLane)
 		{
 		case 3:
-			num = 64f;
-			num2 = 143f;
+			texLeft = 64f;
+			texRight = 143f;
 			break;
 		case 1:
-			num = 0f;
-			num2 = 63f;
+			texLeft = 0f;
+			texRight = 63f;
 			break;
 		case -1:
-			num = 0f;
-			num2 = 63f;
+			texLeft = 0f;
+			texRight = 63f;
 			// Negative lanes reuse the sprites of positive lanes, turned 180 degrees.
-			num3 = 180f;
+			spriteAngle = 180f;
 			break;
 		case -3:
-			num = 64f;
-			num2 = 143f;
-			num3 = 180f;
+			texLeft = 64f;
+			texRight = 143f;
+			spriteAngle = 180f;
 			break;
 		}
-		GameController.setTexCoords(num / 256f, 0f, num2 / 256f, 0f, num / 256f, 0.9375f, num2 / 256f, 0.9375f);
+		GameController.setTexCoords(texLeft / 256f, 0f, texRight / 256f, 0f, texLeft / 256f, 0.9375f, texRight / 256f, 0.9375f);
 		GameController.setTranslate(0f, 0f, 0f);
-		GameController.rotation.eulerAngles = new Vector3(0f, (0f - GameController.gameInstance.currentRotatedAngle) + num3, 0f);
+		GameController.rotation.eulerAngles = new Vector3(0f, -GameController.gameInstance.currentRotatedAngle + spriteAngle, 0f);
 		GameController.setScale(1f, 1f, 1f);
 		if (this.missileStatic || !this.isDestroyed)
 		{
-			int num5 = (!this.missileStatic) ? this.lane : ((this.laneChangeCounter <= 0) ? this.lane : this.prevLane);
-			switch (num5)
+			switch (drawnLane)
 			{
 			case 3:
 				GameController.addTranslate(0f, 0.2f, 0f);
@@ -215,7 +204,7 @@ public class Missile : Car
 			}
 			// Lanes 1 and -1 use a narrower quad, which matches the narrower texture strip (0 to
 			// 63 against 64 to 143).
-			if (num5 == -1 || num5 == 1)
+			if (drawnLane == -1 || drawnLane == 1)
 			{
 				GameController.setVerticess(-0.152f, -0.2f, 0f, 0.152f, -0.2f, 0f, -0.152f, 0.2f, 0f, 0.152f, 0.2f, 0f);
 			}
@@ -229,19 +218,17 @@ public class Missile : Car
 			float z = GameController.translateVector.z * GameController.CosOfRotatedAngle + GameController.translateVector.x * GameController.SineOfRotatedAngle;
 			Matrix4x4 mat = Matrix4x4.TRS(new Vector3(this.m_centre[0] + x, this.m_centre[1] + GameController.translateVector.y, this.m_centre[2] + z), GameController.rotation, GameController.scaleVector);
 			GL.MultMatrix(mat);
-			GL.Begin(5);
+			GL.Begin(GL.TRIANGLE_STRIP);
 			GL.Color(GameController.renderColorObject);
 			GameController.globalGLDraw();
 			GL.End();
 		}
-		num3 = 0f;
 		if (!this.isDestroyed && !this.missileStatic)
 		{
 			GameController.addTranslate(0f, -0.2f, 0f);
 			// Frame counter: each of the three flight frames is shown for two calls in turn. It
 			// also counts the blast frames after a hit.
-			int num6 = this.imageIndexCtr++ % 6;
-			switch (num6)
+			switch (this.imageIndexCtr++ % 6)
 			{
 			case 0:
 			case 1:
@@ -260,7 +247,7 @@ public class Missile : Car
 			float z2 = GameController.translateVector.z * GameController.CosOfRotatedAngle + GameController.translateVector.x * GameController.SineOfRotatedAngle;
 			Matrix4x4 mat2 = Matrix4x4.TRS(new Vector3(this.m_centre[0] + x2, this.m_centre[1] + GameController.translateVector.y, this.m_centre[2] + z2), GameController.rotation, GameController.scaleVector);
 			GL.MultMatrix(mat2);
-			GL.Begin(5);
+			GL.Begin(GL.TRIANGLE_STRIP);
 			GL.Color(GameController.renderColorObject);
 			GameController.globalGLDraw();
 			GL.End();
@@ -269,8 +256,7 @@ public class Missile : Car
 		{
 			RenderingEngine.rdrEngine.setMaterialPass(25);
 			GameController.setVerticess(-2.6f, -2.4f, 0f, 2.6f, -2.4f, 0f, -2.6f, 2.4f, 0f, 2.6f, 2.4f, 0f);
-			int num7 = this.imageIndexCtr++ % 6;
-			switch (num7)
+			switch (this.imageIndexCtr++ % 6)
 			{
 			case 0:
 			case 1:
@@ -288,7 +274,7 @@ public class Missile : Car
 			float z3 = GameController.translateVector.z * GameController.CosOfRotatedAngle + GameController.translateVector.x * GameController.SineOfRotatedAngle;
 			Matrix4x4 mat3 = Matrix4x4.TRS(new Vector3(this.m_centre[0] + x3, this.m_centre[1] + GameController.translateVector.y, this.m_centre[2] + z3), GameController.rotation, GameController.scaleVector);
 			GL.MultMatrix(mat3);
-			GL.Begin(5);
+			GL.Begin(GL.TRIANGLE_STRIP);
 			GL.Color(GameController.renderColorObject);
 			GameController.globalGLDraw();
 			GL.End();
@@ -358,12 +344,12 @@ public class Missile : Car
 				// Turn step for a curve: speed divided by the distance to the pivot corner gives
 				// radians per tick, then times 57.29578 gives degrees. Example: speed 4.5 at
 				// radius 9 gives 0.5 rad, about 28.6 degrees per tick.
-				this.angularVelocity = (float)((double)(this.speed) / Math.Sqrt(Math.Pow((double)(this.m_centre[0] - roadSegment.outerSquareVertices[1, 0]), 2.0) + Math.Pow((double)(this.m_centre[2] - roadSegment.outerSquareVertices[1, 2]), 2.0)));
+				this.angularVelocity = (float)(this.speed / Math.Sqrt(Math.Pow(this.m_centre[0] - roadSegment.outerSquareVertices[1, 0], 2.0) + Math.Pow(this.m_centre[2] - roadSegment.outerSquareVertices[1, 2], 2.0)));
 				this.angularVelocity *= 57.29578f;
 			}
 			else if (roadSegment.angle < 0f)
 			{
-				this.angularVelocity = (float)((double)(this.speed) / Math.Sqrt(Math.Pow((double)(this.m_centre[0] - roadSegment.outerSquareVertices[0, 0]), 2.0) + Math.Pow((double)(this.m_centre[2] - roadSegment.outerSquareVertices[0, 2]), 2.0)));
+				this.angularVelocity = (float)(this.speed / Math.Sqrt(Math.Pow(this.m_centre[0] - roadSegment.outerSquareVertices[0, 0], 2.0) + Math.Pow(this.m_centre[2] - roadSegment.outerSquareVertices[0, 2], 2.0)));
 				// A curve with a negative angle pivots on corner 0 and turns the other way, so the
 				// degree factor is negated.
 				this.angularVelocity *= -57.29578f;
@@ -374,53 +360,43 @@ public class Missile : Car
 				this.currentRotatedAngle = roadSegment.overallAngleAtTimeOfCreation;
 			}
 			roadSegment = GameController.gameInstance.roadSegmentList[this.roadIndex];
-			float num = this.m_centre[0];
-			float num2 = this.m_centre[2];
 			if (roadSegment.angle > 0f)
 			{
-				float num3 = roadSegment.outerSquareVertices[1, 0];
-				float num4 = num;
-				float num5 = roadSegment.outerSquareVertices[1, 2];
-				float num6 = num2;
-				float num7 = num4 - num3;
-				float num8 = num6 - num5;
+				float pivotX = roadSegment.outerSquareVertices[1, 0];
+				float pivotZ = roadSegment.outerSquareVertices[1, 2];
+				float offsetX = this.m_centre[0] - pivotX;
+				float offsetZ = this.m_centre[2] - pivotZ;
 				// Rotate the centre about corner 1 by angularVelocity degrees; this is the same
 				// formula the constructor uses to place a missile part way round a curve.
-				float num9 = (float)((double)(num3) + (double)(num7) * Math.Cos((double)Common.DEGREES_TO_RADIANS(this.angularVelocity)) - (double)(num8) * Math.Sin((double)Common.DEGREES_TO_RADIANS(this.angularVelocity)));
-				float num10 = (float)((double)(num5) + ((double)(num7) * Math.Sin((double)Common.DEGREES_TO_RADIANS(this.angularVelocity)) + (double)(num8) * Math.Cos((double)Common.DEGREES_TO_RADIANS(this.angularVelocity))));
-				this.m_centre[0] = num9;
-				this.m_centre[2] = num10;
+				this.m_centre[0] = (float)(pivotX + offsetX * Math.Cos(Common.DEGREES_TO_RADIANS(this.angularVelocity)) - offsetZ * Math.Sin(Common.DEGREES_TO_RADIANS(this.angularVelocity)));
+				this.m_centre[2] = (float)(pivotZ + (offsetX * Math.Sin(Common.DEGREES_TO_RADIANS(this.angularVelocity)) + offsetZ * Math.Cos(Common.DEGREES_TO_RADIANS(this.angularVelocity))));
 			}
 			else if (roadSegment.angle < 0f)
 			{
-				float num11 = roadSegment.outerSquareVertices[0, 0];
-				float num12 = num;
-				float num13 = roadSegment.outerSquareVertices[0, 2];
-				float num14 = num2;
-				float num15 = num12 - num11;
-				float num16 = num14 - num13;
-				float num17 = (float)((double)(num11) + (double)(num15) * Math.Cos((double)Common.DEGREES_TO_RADIANS(this.angularVelocity)) - (double)(num16) * Math.Sin((double)Common.DEGREES_TO_RADIANS(this.angularVelocity)));
-				float num18 = (float)((double)(num13) + ((double)(num15) * Math.Sin((double)Common.DEGREES_TO_RADIANS(this.angularVelocity)) + (double)(num16) * Math.Cos((double)Common.DEGREES_TO_RADIANS(this.angularVelocity))));
-				this.m_centre[0] = num17;
-				this.m_centre[2] = num18;
+				float pivotX = roadSegment.outerSquareVertices[0, 0];
+				float pivotZ = roadSegment.outerSquareVertices[0, 2];
+				float offsetX = this.m_centre[0] - pivotX;
+				float offsetZ = this.m_centre[2] - pivotZ;
+				this.m_centre[0] = (float)(pivotX + offsetX * Math.Cos(Common.DEGREES_TO_RADIANS(this.angularVelocity)) - offsetZ * Math.Sin(Common.DEGREES_TO_RADIANS(this.angularVelocity)));
+				this.m_centre[2] = (float)(pivotZ + (offsetX * Math.Sin(Common.DEGREES_TO_RADIANS(this.angularVelocity)) + offsetZ * Math.Cos(Common.DEGREES_TO_RADIANS(this.angularVelocity))));
 			}
 			else
 			{
-				this.m_centre[2] = this.m_centre[2] - (float)((double)(this.speed) * Math.Cos((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
-				this.m_centre[0] = this.m_centre[0] + (float)((double)(this.speed) * Math.Sin((double)Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+				this.m_centre[2] -= (float)(this.speed * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+				this.m_centre[0] += (float)(this.speed * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 			}
 			// Half-width of the missile's hit box along X, grown by how far it moves each tick so
 			// a fast missile cannot skip past a car between frames. Example: speed 4.5 heading 0
 			// degrees gives 0 here and 3 along Z.
-			float num19 = (float)(((double)(this.speed) - 1.5) * Math.Sin((double)Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
-			if (num19 < 0f)
+			float sweepX = (float)((this.speed - 1.5) * Math.Sin(Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
+			if (sweepX < 0f)
 			{
-				num19 *= -1f;
+				sweepX *= -1f;
 			}
-			float num20 = (float)(((double)(this.speed) - 1.5) * Math.Cos((double)Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
-			if (num20 < 0f)
+			float sweepZ = (float)((this.speed - 1.5) * Math.Cos(Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
+			if (sweepZ < 0f)
 			{
-				num20 *= -1f;
+				sweepZ *= -1f;
 			}
 			for (int k = 0; k < GameController.gameInstance.otherCarList.Count; k++)
 			{
@@ -442,9 +418,9 @@ public class Missile : Car
 				// hit even while the missile's centre is higher.
 				b.c[1] = -4.5f;
 				b.c[2] = this.m_centre[2];
-				b.r[0] = num19 + 0.25f;
+				b.r[0] = sweepX + 0.25f;
 				b.r[1] = 0.25f;
-				b.r[2] = num20 + 0.25f;
+				b.r[2] = sweepZ + 0.25f;
 				// The first overlap ends the update: only one car is destroyed per missile, and
 				// the angle update below is skipped on that tick.
 				if (GameController.gameInstance.testAABBAABB(Missile.a, Missile.b))
@@ -453,7 +429,7 @@ public class Missile : Car
 					this.isDestroyed = true;
 					this.imageIndexCtr = 0;
 					// Random pitch of 0.8 or 1.0, because Next(2) yields 0 or 1.
-					AudioManager.instance.missile_explode.pitch = 0.8f + ((float)Common.rand.Next(2) / 5f);
+					AudioManager.instance.missile_explode.pitch = 0.8f + Common.rand.Next(2) / 5f;
 					AudioManager.instance.missile_explode.volume = 1f;
 					AudioManager.instance.missile_explode.Play();
 					return;
@@ -466,7 +442,7 @@ public class Missile : Car
 			{
 				this.currentRotatedAngle = roadSegment.overallAngleAtTimeOfCreation;
 			}
-			if ((double)this.m_centre[1] < -4.5)
+			if (this.m_centre[1] < -4.5f)
 			{
 				this.m_centre[1] = -4.5f;
 			}
@@ -477,17 +453,17 @@ public class Missile : Car
 	{
 		// Sideways step of nextLane*2 spread over counterToChangeLane ticks, at right angles to
 		// the heading. Example: nextLane 1 with 10 ticks gives 0.2 per tick.
-		this.m_centre[2] = this.m_centre[2] + (float)((double)(this.nextLane) * 2.0 / (double)this.counterToChangeLane * Math.Sin((double)Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
-		this.m_centre[0] = this.m_centre[0] + (float)((double)(this.nextLane) * 2.0 / (double)this.counterToChangeLane * Math.Cos((double)Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
+		this.m_centre[2] += (float)(this.nextLane * 2.0 / this.counterToChangeLane * Math.Sin(Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
+		this.m_centre[0] += (float)(this.nextLane * 2.0 / this.counterToChangeLane * Math.Cos(Common.DEGREES_TO_RADIANS(this.currentRotatedAngle)));
 	}
 
 	public void startContact()
 	{
 		this.isDestroyed = true;
 		// Random sideways drift of ±0.2 times 0..0.9, with a fixed upward kick of 4.
-		this.velocity[0] = (float)(((Common.rand.Next(2) == 0) ? 0.2 : (-0.2)) * (double)(Common.rand.Next(10)) / 10.0);
+		this.velocity[0] = (float)(((Common.rand.Next(2) == 0) ? 0.2 : (-0.2)) * Common.rand.Next(10) / 10.0);
 		this.velocity[1] = 4f;
-		this.velocity[2] = (float)(((Common.rand.Next(2) == 0) ? 0.2 : (-0.2)) * (double)(Common.rand.Next(10)) / 10.0);
+		this.velocity[2] = (float)(((Common.rand.Next(2) == 0) ? 0.2 : (-0.2)) * Common.rand.Next(10) / 10.0);
 	}
 
 	public void endContact()
