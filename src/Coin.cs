@@ -226,7 +226,7 @@ public class Coin : Car
         m[2,3]=m_centre[2];
 
         GL.MultMatrix(m);
-        GL.Begin(5);
+        GL.Begin(GL.TRIANGLE_STRIP);
         GL.Color(GameController.renderColorObject);
         GameController.globalGLDraw();
         GL.End();
@@ -280,7 +280,7 @@ public class Coin : Car
         {
             // Pitch rises by 0.05 per chained pickup: 0.8, 0.85, 0.9 and so on, with no upper
             // bound on the streak.
-            AudioManager.instance.coin[index].pitch=0.8f+multiplierCoin/(float)20;
+            AudioManager.instance.coin[index].pitch=0.8f+multiplierCoin/20f;
 			AudioManager.instance.coin[index].volume=0.5f;
 			AudioManager.instance.coin[index].Play();
         }

@@ -198,18 +198,18 @@ public class Effects : Car
                 renderCtr--;
                 if(m_centre[0]<0)
                 {
-                    m_centre[0]+=(float)0.1f;     
+                    m_centre[0]+=0.1f;     
                 }
                 else
                 {
-                    m_centre[0]-=(float)0.1f;
+                    m_centre[0]-=0.1f;
                 }
 
 
                 break;
 
                 case 3:
-                zTranslate+=(float)0.01f;
+                zTranslate+=0.01f;
                 GameController.translateVector.z+=zTranslate;
                 GameController.setScale(4.5f-renderCtr%10/10f,4.2f-renderCtr%10/10f,1);
                 AudioManager.instance.explode.pitch=0.5f;
@@ -220,7 +220,7 @@ public class Effects : Car
 
                 break;
                 case 2:
-                zTranslate+=(float)0.02f;
+                zTranslate+=0.02f;
                 GameController.translateVector.z+=zTranslate;
                 GameController.setScale(4.6f-renderCtr%10/10f,4.2f-renderCtr%10/10f,1);
                 AudioManager.instance.explode.pitch=0.5f;
@@ -232,7 +232,7 @@ public class Effects : Car
 
                 break;
                 case 1:
-                zTranslate+=(float)0.08f;
+                zTranslate+=0.08f;
                 GameController.translateVector.z+=zTranslate;
                 GameController.setScale(4.3f-renderCtr%10/10f,4-renderCtr%10/10f,1);
                 AudioManager.instance.explode.pitch=0.7f;
@@ -243,7 +243,7 @@ public class Effects : Car
 
                 break;
                 case 0:
-                zTranslate+=(float)0.05f;
+                zTranslate+=0.05f;
                 GameController.translateVector.z+=zTranslate;
                 GameController.setScale(4.3f-renderCtr%10/10f,4.2f-renderCtr%10/10f,1);
                 AudioManager.instance.explode.pitch=0.7f;
@@ -253,7 +253,7 @@ public class Effects : Car
                 xcoordend=570;
                 break;
                 default:
-                zTranslate+=(float)0.05f;
+                zTranslate+=0.05f;
                 GameController.translateVector.z+=zTranslate;
                 GameController.setScale(3.3f,2.5f,1);
                 AudioManager.instance.explode.pitch=0.2f;
@@ -352,7 +352,7 @@ public class Effects : Car
 
         Matrix4x4 t = Matrix4x4.TRS(GameController.translateVector, GameController.rotation, GameController.scaleVector);
         GL.MultMatrix(t);
-        GL.Begin(5);
+        GL.Begin(GL.TRIANGLE_STRIP);
         GL.Color(GameController.renderColorObject);
         GameController.globalGLDraw();
         GL.End();

@@ -337,7 +337,7 @@ public class GameController{
                 // This uses the same arc-length rule as segments added later: a straight counts
                 // 100, a curve counts half-length times |angle| in radians.
                 roadDistanceConstructed +=
-                        (float) (Common.HALF_LENGHT_OF_ROAD_SEGMENT * Common.DEGREES_TO_RADIANS(roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle));
+                        Common.HALF_LENGHT_OF_ROAD_SEGMENT * Common.DEGREES_TO_RADIANS(roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle);
             }
 
             // For the first two segments this random value is replaced by 20 before use.
@@ -534,7 +534,7 @@ public class GameController{
                 roadDistanceConstructed += 100.0f;
             }else{
                 roadDistanceConstructed +=
-                        (float)(Common.HALF_LENGHT_OF_ROAD_SEGMENT * Common.DEGREES_TO_RADIANS(roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle));
+                        Common.HALF_LENGHT_OF_ROAD_SEGMENT * Common.DEGREES_TO_RADIANS(roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle);
             }
 
             drawBarricadesAndCoinsAndCars();
@@ -741,7 +741,7 @@ public class GameController{
                         if(roadSegment.angle == 0){
                             roadDistanceConstructedNow -= 100.0f;
                         }else{
-                            roadDistanceConstructedNow -= (float)(Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle)));
+                            roadDistanceConstructedNow -= Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle));
                         }
                         if(roadDistanceConstructedNow <= friendsScoresList[i-1].distance){
                             // The count drops as soon as a marker is placed. The next frame
@@ -785,7 +785,7 @@ public class GameController{
                 if(roadSegment.angle == 0){
                     roadDistanceConstructedNow -= 100.0f;
                 }else{
-                    roadDistanceConstructedNow -= (float)(Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle)));
+                    roadDistanceConstructedNow -= Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle));
                 }
                 if(roadDistanceConstructedNow <= Game.bestScore){
                     float distanceNeeded = Game.bestScore - roadDistanceConstructedNow;
@@ -805,7 +805,7 @@ public class GameController{
                         // by the arc of |angle - offset + 5| degrees, and bestScoreDone stays
                         // false. The search repeats on later frames until the target falls on a
                         // straight.
-                        Game.bestScore += (float)(Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle - angle + 5 < 0 ? -(roadSegment.angle - angle + 5) : roadSegment.angle - angle + 5)));
+                        Game.bestScore += Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle - angle + 5 < 0 ? -(roadSegment.angle - angle + 5) : roadSegment.angle - angle + 5));
                     }
                     break;
                 }
@@ -827,7 +827,7 @@ public class GameController{
                 if(roadSegment.angle == 0){
                     roadDistanceConstructedNow -= 100.0f;
                 }else{
-                    roadDistanceConstructedNow -= (float)(Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle)));
+                    roadDistanceConstructedNow -= Common.HALF_LENGHT_OF_ROAD_SEGMENT*Common.DEGREES_TO_RADIANS((roadSegment.angle < 0 ? -roadSegment.angle : roadSegment.angle));
                 }
                 if(roadDistanceConstructedNow <= distance){
                     float distanceNeeded = distance - roadDistanceConstructedNow;
@@ -1854,7 +1854,7 @@ public class GameController{
         float offsetZ = (m_hero.m_centre[0] - virtualPoint[0] + m_hero.m_centre[2] - virtualPoint[2])*4;
 
         // With offsetZ at 0, left and right are equal, so the frustum is symmetric.
-        offsetZ = (float) 0;
+        offsetZ = 0f;
 
         float right = (float)(0.01*Math.Tan(Common.DEGREES_TO_RADIANS(fov - offsetZ)/2));
         float left =  (float)(0.01*Math.Tan(Common.DEGREES_TO_RADIANS(fov + offsetZ)/2));
@@ -1865,7 +1865,7 @@ public class GameController{
         CosOfRotatedAngle = (float) Math.Cos(Common.DEGREES_TO_RADIANS(gameInstance.currentRotatedAngle));
 
         // The horizontal bounds are multiplied by the aspect ratio.
-        Camera.main.projectionMatrix = PerspectiveOffCenter(right*(m_windowWidth*1.0f/m_windowHeight), -left*(m_windowWidth*1.0f/m_windowHeight), -top, top, 0.01f, (float)1000.0);
+        Camera.main.projectionMatrix = PerspectiveOffCenter(right*(m_windowWidth*1.0f/m_windowHeight), -left*(m_windowWidth*1.0f/m_windowHeight), -top, top, 0.01f, 1000f);
 
         // The camera sits initialZ back from virtualPoint along the heading and 1 unit up, and
         // looks at virtualPoint on the ground.

@@ -55,8 +55,8 @@ public class Hero : Car
 		m_centre [0] = 1;
 		m_centre [1] = -4.5f;
 		
-		m_centre [2] =(float) side;
-		initialZ =(float) side;
+		m_centre [2] = side;
+		initialZ = side;
 		
 		imageIndexCtr = 0;
 		
@@ -3114,7 +3114,7 @@ public class Hero : Car
 				    && !GameController.gameInstance.headStartOn) {
 					// The struck car is pushed ahead by at least 0.4 for 40 counts. The hero drops
 					// to 0.6 and goes back to its saved position.
-					otherCar.speedIncreasedValue = (float)((speed / 2 - otherCar.speed) > 0.4f ? (speed / 2 - otherCar.speed) : 0.4f);
+					otherCar.speedIncreasedValue = (speed / 2 - otherCar.speed) > 0.4f ? (speed / 2 - otherCar.speed) : 0.4f;
 					otherCar.increasedSpeedcounter = 40;
 					otherCar.speed += otherCar.speedIncreasedValue;
 					speed = 0.6f;
@@ -3466,7 +3466,7 @@ public class Hero : Car
 			//condition to prevent NaN error
 			if (Math.Sin (Common.DEGREES_TO_RADIANS(GameController.gameInstance.currentRotatedAngle)) > Math.Sin (-Common.DEGREES_TO_RADIANS(45)) && Math.Sin (Common.DEGREES_TO_RADIANS(GameController.gameInstance.currentRotatedAngle)) < Math.Sin (Common.DEGREES_TO_RADIANS(45))) {
 				Cx -= (float)((GameController.gameInstance.virtualPoint [2] - Cz) * Math.Sin (Common.DEGREES_TO_RADIANS(GameController.gameInstance.currentRotatedAngle)) / Math.Cos (Common.DEGREES_TO_RADIANS(GameController.gameInstance.currentRotatedAngle)));
-				Cz = (float)GameController.gameInstance.virtualPoint [2];
+				Cz = GameController.gameInstance.virtualPoint [2];
 			} else {
 				Cz -= (float)((GameController.gameInstance.virtualPoint [0] - tCx) * Math.Cos (Common.DEGREES_TO_RADIANS(GameController.gameInstance.currentRotatedAngle)) / Math.Sin (Common.DEGREES_TO_RADIANS(GameController.gameInstance.currentRotatedAngle)));
 				Cx = GameController.gameInstance.virtualPoint [0];
@@ -3492,12 +3492,12 @@ public class Hero : Car
 				rsp.destroyed = true;
 				
 				if (rsp.angle < 0) {
-					GameController.gameInstance.currentRotatedAngle +=(float)( rsp.angle - rsp.OverallAngleAdjusted);
+					GameController.gameInstance.currentRotatedAngle += rsp.angle - rsp.OverallAngleAdjusted;
 					rsp.OverallAngleAdjusted += rsp.angle - rsp.OverallAngleAdjusted;
 				} else if (rsp.angle > 0) {
 					
 					
-					GameController.gameInstance. currentRotatedAngle +=(float)(rsp.angle - rsp.OverallAngleAdjusted);
+					GameController.gameInstance. currentRotatedAngle += rsp.angle - rsp.OverallAngleAdjusted;
 					rsp.OverallAngleAdjusted += rsp.angle - rsp.OverallAngleAdjusted;
 				}
 			}

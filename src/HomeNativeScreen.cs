@@ -968,10 +968,10 @@ internal class HomeNativeScreen
 
         // Despite the field names, this pair caches the star total from total_flag(), not a score.
         // total_flag() is called up to three times when the value changes.
-        if (lastBestScore != (int)Game.total_flag())
+        if (lastBestScore != Game.total_flag())
         {
             lastBestScoreStr = Game.total_flag().ToString();
-            lastBestScore = (int)Game.total_flag();
+            lastBestScore = Game.total_flag();
 
             RenderingEngine.rdrEngine.textCanvas[13].text = lastBestScoreStr;
         }

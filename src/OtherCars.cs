@@ -29,51 +29,47 @@ public class OtherCars:Car {
 	public OtherCars(int roadLane,int roadSegmentIndex,float distance) {
 		lane=roadLane;
 		roadIndex=roadSegmentIndex;
-		RoadSegment y=GameController.gameInstance.roadSegmentList[roadIndex];
+		RoadSegment roadSegment=GameController.gameInstance.roadSegmentList[roadIndex];
 		tyreMotion=0;
 		heroCrossed=false;
 		// Straight piece: start at the middle of its near edge, offset by lane across the road and
 		// by distance along it.
-		if(y.angle==0) {
-			m_centre[2]=(float)((y.outerSquareVertices[0,2]+y.outerSquareVertices[1,2])/2);
-			m_centre[0]=(float)((y.outerSquareVertices[0,0]+y.outerSquareVertices[1,0])/2);
+		if(roadSegment.angle==0) {
+			m_centre[2]=(roadSegment.outerSquareVertices[0,2]+roadSegment.outerSquareVertices[1,2])/2;
+			m_centre[0]=(roadSegment.outerSquareVertices[0,0]+roadSegment.outerSquareVertices[1,0])/2;
 			//new center of road index
-			m_centre[0]+=(float)(lane*System.Math.Cos(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
-			m_centre[2]+=(float)(lane*System.Math.Sin(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
-			m_centre[2]-=(float)(distance*System.Math.Cos(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
-			m_centre[0]+=(float)(distance*System.Math.Sin(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
+			m_centre[0]+=(float)(lane*System.Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			m_centre[2]+=(float)(lane*System.Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			m_centre[2]-=(float)(distance*System.Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			m_centre[0]+=(float)(distance*System.Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 			m_centre[1]=-4.5f;
-			currentRotatedAngle=y.overallAngleAtTimeOfCreation;
+			currentRotatedAngle=roadSegment.overallAngleAtTimeOfCreation;
 		}
 		else {
 			m_centre[1]=-4.5f;
-			m_centre[2]=(float)((y.outerSquareVertices[0,2]+y.outerSquareVertices[1,2])/2);
-			m_centre[0]=(float)((y.outerSquareVertices[0,0]+y.outerSquareVertices[1,0])/2);
+			m_centre[2]=(roadSegment.outerSquareVertices[0,2]+roadSegment.outerSquareVertices[1,2])/2;
+			m_centre[0]=(roadSegment.outerSquareVertices[0,0]+roadSegment.outerSquareVertices[1,0])/2;
 			// Curved piece: offset by lane first, then rotate about the pivot corner by distance
 			// degrees, so distance is an angle on curves, not a length.
-			m_centre[0]+=(float)(lane*System.Math.Cos(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
-			m_centre[2]+=(float)(lane*System.Math.Sin(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
+			m_centre[0]+=(float)(lane*System.Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+			m_centre[2]+=(float)(lane*System.Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 			float x1=m_centre[0];
 			float z1=m_centre[2];
-			if(y.angle>0) {
-				float x2=y.outerSquareVertices[1,0];
-				float x3=x1;
-				float z2=y.outerSquareVertices[1,2];
-				float z3=z1;
-				float xChange=x3-x2;
-				float zChange=z3-z2;
+			if(roadSegment.angle>0) {
+				float x2=roadSegment.outerSquareVertices[1,0];
+				float z2=roadSegment.outerSquareVertices[1,2];
+				float xChange=x1-x2;
+				float zChange=z1-z2;
 				float xnew=(float)(x2+xChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(distance))-zChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
 				float znew=(float)(z2+(xChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(distance))+zChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 				m_centre[0]=xnew;
 				m_centre[2]=znew;
 			}
-			else if (y.angle<0) {
-				float x2=y.outerSquareVertices[0,0];
-				float x3=x1;
-				float z2=y.outerSquareVertices[0,2];
-				float z3=z1;
-				float xChange=x3-x2;
-				float zChange=z3-z2;
+			else if (roadSegment.angle<0) {
+				float x2=roadSegment.outerSquareVertices[0,0];
+				float z2=roadSegment.outerSquareVertices[0,2];
+				float xChange=x1-x2;
+				float zChange=z1-z2;
 				float xnew=(float)(x2+xChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(distance))-zChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
 				float znew=(float)(z2+(xChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(distance))+zChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 				m_centre[0]=xnew;
@@ -81,7 +77,7 @@ public class OtherCars:Car {
 			}
 			// The heading on a curve is the piece's heading plus the degrees already travelled
 			// round it.
-			currentRotatedAngle=y.overallAngleAtTimeOfCreation+distance;
+			currentRotatedAngle=roadSegment.overallAngleAtTimeOfCreation+distance;
 		}
 		imageIndexCtr=0;
 		// Look choice depends on play time: only 0-1 under 30 s, otherwise 0-2; scenery then
@@ -165,17 +161,17 @@ public class OtherCars:Car {
 	}
 
 	public void Render(){
-		RoadSegment y=null;
+		RoadSegment roadSegment=null;
 		if(roadIndex!=-1)
-			y=GameController.gameInstance.roadSegmentList[roadIndex];
+			roadSegment=GameController.gameInstance.roadSegmentList[roadIndex];
 		else
-			y=null;
+			roadSegment=null;
 		GameController.setTranslate(0f,0f,0f);
 		GameController.rotation.eulerAngles=new Vector3(0,-GameController.gameInstance.currentRotatedAngle,0);
 		GameController.setScale(1f,1f,1f);
 		// While a lane change counts down, this expression adds 0 for every non-zero count, so the
 		// drawing uses the current lane.
-		int renderLane=(int)(lane+(nextLaneCounter!=0?0:(nextLaneCounter>counterToChangeLane/2f?nextLane*2:0)));
+		int renderLane=lane+(nextLaneCounter!=0?0:(nextLaneCounter>counterToChangeLane/2f?nextLane*2:0));
 		switch(renderLane) {							
 			case -3:
 				GameController.translateVector.x+=0.25f;
@@ -191,19 +187,17 @@ public class OtherCars:Car {
 				break;
 		}
 
-		// x1 is set when the hero is on a straight piece and this car is on a piece ahead of it,
-		// for example past a bend.
-		bool x1 = GameController.gameInstance.roadSegmentList[GameController.gameInstance.roadIndexOfHero].angle==0 && roadIndex>GameController.gameInstance.roadIndexOfHero;
+		// aheadOfStraightHero is set when the hero is on a straight piece and this car is on a piece
+		// ahead of it, for example past a bend.
+		bool aheadOfStraightHero = GameController.gameInstance.roadSegmentList[GameController.gameInstance.roadIndexOfHero].angle==0 && roadIndex>GameController.gameInstance.roadIndexOfHero;
 		
-		if(currentRotatedAngle==GameController.gameInstance.currentRotatedAngle || x1==false)
+		if(currentRotatedAngle==GameController.gameInstance.currentRotatedAngle || !aheadOfStraightHero)
 			RenderTyres();
 		GameController.setTranslate(0f,0f,0f);
 		
 		GameController.rotation.eulerAngles=new Vector3(0,-GameController.gameInstance.currentRotatedAngle,0);
 		GameController.setScale(1f,1f,1f);
-		int l=(int)(lane+(nextLaneCounter!=0?0:(nextLaneCounter>counterToChangeLane/2f?nextLane*2:0)));
-		
-		switch(l) {							
+		switch(lane+(nextLaneCounter!=0?0:(nextLaneCounter>counterToChangeLane/2f?nextLane*2:0))) {							
 			case -3:
 				GameController.translateVector.x+=0.25f;
 				break;
@@ -225,7 +219,7 @@ public class OtherCars:Car {
 		float y1=0;
 		// A car ahead with a different heading is seen side-on, using the wider sprite column
 		// (0-122) and a 1.63x width; a larger angle flips it by 180 degrees.
-		if(currentRotatedAngle>GameController.gameInstance.currentRotatedAngle && x1!=false) {
+		if(currentRotatedAngle>GameController.gameInstance.currentRotatedAngle && aheadOfStraightHero) {
 			GameController.scaleVector.x*=1.6266667f;        
 			GameController.scaleVector.y*=1.01f;        
 			GameController.scaleVector.z*=1f;        
@@ -233,7 +227,7 @@ public class OtherCars:Car {
 			y1=122;
 			GameController.rotation.eulerAngles=new Vector3(0,-GameController.gameInstance.currentRotatedAngle+180f,0);
 		}
-		else if(currentRotatedAngle<GameController.gameInstance.currentRotatedAngle && x1!=false) {
+		else if(currentRotatedAngle<GameController.gameInstance.currentRotatedAngle && aheadOfStraightHero) {
 			GameController.scaleVector.x*=1.6266667f;        
 			GameController.scaleVector.y*=1.01f;        
 			GameController.scaleVector.z*=1f;        
@@ -979,7 +973,7 @@ public class OtherCars:Car {
 		// Airborne after a hit: gravity of -1.5 per frame is added to vertical speed, and the same
 		// step also pushes x one way and z the other, so the car flies off to one side.
 		if(velocity[1]!=0 || m_centre[1]>-4.5) {
-			float g=-(float)1.5; 
+			float g=-1.5f; 
 			m_centre[1]+=g+velocity[1];
 			velocity[1]+=g;    
 			m_centre[0]+=velocity[0];
@@ -1023,10 +1017,10 @@ public class OtherCars:Car {
 			// road scrolls toward them.
 			if(roadIndex>4)
 				return;
-			RoadSegment y=GameController.gameInstance.roadSegmentList[roadIndex];
+			RoadSegment roadSegment=GameController.gameInstance.roadSegmentList[roadIndex];
 			// Random lane changes start only on the first two pieces, only on straights, and only
 			// for cars allowed to turn.
-			if(nextLaneCounter==0 && roadIndex<2 && y.angle==0 && turnPossible) {
+			if(nextLaneCounter==0 && roadIndex<2 && roadSegment.angle==0 && turnPossible) {
 				int g=GameController.gameInstance.timeElapsed.TotalSeconds<60?Common.rand.Next(60):GameController.gameInstance.timeElapsed.TotalSeconds<90?Common.rand.Next(50):GameController.gameInstance.timeElapsed.TotalSeconds<120?Common.rand.Next(40):GameController.gameInstance.timeElapsed.TotalSeconds<180?Common.rand.Next(30):Common.rand.Next(30);
 				if(g==0) {
 					// Lane-change duration shrinks with play time: 60 frames under 60 s, then 50,
@@ -1064,15 +1058,15 @@ public class OtherCars:Car {
 			else if(nextLaneCounter!=0) {
 				nextLaneCounter--;
 			}
-			if(y.angle>0) {
+			if(roadSegment.angle>0) {
 				// On a curve the car turns about a segment corner; angle per frame is arc length
 				// (speed/2) over radius, converted to degrees by 57.29578. Example: speed 0.4 at
 				// radius 10 gives 0.02 rad, about 1.15 degrees.
-				angularVelocity=(float)(((speed/2)/System.Math.Sqrt(System.Math.Pow(m_centre[0]-y.outerSquareVertices[1,0],2)+System.Math.Pow(m_centre[2]-y.outerSquareVertices[1,2],2))));
+				angularVelocity=(float)(((speed/2)/System.Math.Sqrt(System.Math.Pow(m_centre[0]-roadSegment.outerSquareVertices[1,0],2)+System.Math.Pow(m_centre[2]-roadSegment.outerSquareVertices[1,2],2))));
 				angularVelocity*=57.29578f;
 			}
-			else if(y.angle<0) {
-				angularVelocity=(float)(((speed/2)/System.Math.Sqrt(System.Math.Pow(m_centre[0]-y.outerSquareVertices[0,0],2)+System.Math.Pow(m_centre[2]-y.outerSquareVertices[0,2],2))));
+			else if(roadSegment.angle<0) {
+				angularVelocity=(float)(((speed/2)/System.Math.Sqrt(System.Math.Pow(m_centre[0]-roadSegment.outerSquareVertices[0,0],2)+System.Math.Pow(m_centre[2]-roadSegment.outerSquareVertices[0,2],2))));
 				// Negative angle curves pivot about the opposite corner and turn the other way,
 				// hence the negated factor.
 				angularVelocity*=-57.29578f;
@@ -1081,9 +1075,9 @@ public class OtherCars:Car {
 				angularVelocity=0;
 				// On straight pieces the heading snaps to the segment's heading so error from
 				// curves never builds up.
-				currentRotatedAngle=y.overallAngleAtTimeOfCreation;
+				currentRotatedAngle=roadSegment.overallAngleAtTimeOfCreation;
 			}										
-			y=GameController.gameInstance.roadSegmentList[roadIndex];
+			roadSegment=GameController.gameInstance.roadSegmentList[roadIndex];
 			// The position before this frame's move is kept so a collision can undo the move
 			// below.
 			prevM_centre[0]=m_centre[0];
@@ -1093,25 +1087,21 @@ public class OtherCars:Car {
 			float z1=m_centre[2];
 			// Rotates the point about the pivot corner by angularVelocity degrees (standard 2D
 			// rotation), keeping the car at a fixed radius on the curve.
-			if(y.angle>0) {
-				float x2=y.outerSquareVertices[1,0];
-				float x3=x1;
-				float z2=y.outerSquareVertices[1,2];
-				float z3=z1;
-				float xChange=x3-x2;
-				float zChange=z3-z2;
+			if(roadSegment.angle>0) {
+				float x2=roadSegment.outerSquareVertices[1,0];
+				float z2=roadSegment.outerSquareVertices[1,2];
+				float xChange=x1-x2;
+				float zChange=z1-z2;
 				float xnew=(float)(x2+xChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(angularVelocity))-zChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(angularVelocity)));
 				float znew=(float)(z2+(xChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(angularVelocity))+zChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(angularVelocity))));
 				m_centre[0]=xnew;
 				m_centre[2]=znew;
 			}
-			else if (y.angle<0) {
-				float x2=y.outerSquareVertices[0,0];
-				float x3=x1;
-				float z2=y.outerSquareVertices[0,2];
-				float z3=z1;
-				float xChange=x3-x2;
-				float zChange=z3-z2;
+			else if (roadSegment.angle<0) {
+				float x2=roadSegment.outerSquareVertices[0,0];
+				float z2=roadSegment.outerSquareVertices[0,2];
+				float xChange=x1-x2;
+				float zChange=z1-z2;
 				float xnew=(float)(x2+xChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(angularVelocity))-zChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(angularVelocity)));
 				float znew=(float)(z2+(xChange*System.Math.Sin(Common.DEGREES_TO_RADIANS(angularVelocity))+zChange*System.Math.Cos(Common.DEGREES_TO_RADIANS(angularVelocity))));
 				m_centre[0]=xnew;
@@ -1121,13 +1111,13 @@ public class OtherCars:Car {
 			else {
 				// Straight pieces run along -z at 0 degrees; speed is halved here to match the arc
 				// length used on curves.
-				m_centre[2]-=(float)((speed/2)*System.Math.Cos(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));
-				m_centre[0]+=(float)((speed/2)*System.Math.Sin(Common.DEGREES_TO_RADIANS(y.overallAngleAtTimeOfCreation)));			
+				m_centre[2]-=(float)((speed/2)*System.Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
+				m_centre[0]+=(float)((speed/2)*System.Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));			
 			}
 
 			for(int n=0;n<GameController.gameInstance.otherCarList.Count;n++)
 			{
-				OtherCars o2=(OtherCars)(GameController.gameInstance.otherCarList[n]);
+				OtherCars o2=GameController.gameInstance.otherCarList[n];
 				if (o2==this)
 					continue;
 				a.c[0]=o2.m_centre[0];
@@ -1187,7 +1177,7 @@ public class OtherCars:Car {
 		// A hit launches the car with upward speed 4 and a random sideways drift of up to ±0.18 in
 		// x and z; isDestroyed makes AdjustPositions remove it once it lands.
 		velocity[0]=(float)(((Common.rand.Next(2)==0)?0.2:-0.2)*(Common.rand.Next(10))/10);
-		velocity[1]=(float)4;
+		velocity[1]=4f;
 		velocity[2]=(float)(((Common.rand.Next(2)==0)?0.2:-0.2)*(Common.rand.Next(10))/10);
 		
 	}

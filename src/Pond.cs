@@ -33,14 +33,8 @@ public class Pond : Car
 		{
 			// Start at the midpoint of the segment's first edge (vertices 0 and 1), then offset
 			// sideways by lane and forward by distance along the segment's heading.
-			m_centre[2] =
-							(float)
-								((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) /
-								 2);
-			m_centre[0] =
-							(float)
-								((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) /
-								 2);
+			m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
+			m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
 			m_centre[0] +=
 							(float)
 								(lane *
@@ -66,14 +60,8 @@ public class Pond : Car
 		else
 		{
 			m_centre[1] = -5;
-			m_centre[2] =
-							(float)
-								((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) /
-								 2);
-			m_centre[0] =
-							(float)
-								((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) /
-								 2);
+			m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
+			m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
 			m_centre[0] +=
 							(float)
 								(lane *

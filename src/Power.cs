@@ -70,14 +70,8 @@ public class Power : Car
 		RoadSegment rdSgmt = GameController.gameInstance.roadSegmentList[roadIndex];
 		if (rdSgmt.angle == 0)
 		{
-			m_centre[2] =
-							(float)
-								((rdSgmt.outerSquareVertices[0, 2] + rdSgmt.outerSquareVertices[1, 2]) /
-								 2);
-			m_centre[0] =
-							(float)
-								((rdSgmt.outerSquareVertices[0, 0] + rdSgmt.outerSquareVertices[1, 0]) /
-								 2);
+			m_centre[2] = (rdSgmt.outerSquareVertices[0, 2] + rdSgmt.outerSquareVertices[1, 2]) / 2;
+			m_centre[0] = (rdSgmt.outerSquareVertices[0, 0] + rdSgmt.outerSquareVertices[1, 0]) / 2;
 			m_centre[0] +=
 							(float)
 								(lane *
@@ -99,14 +93,8 @@ public class Power : Car
 		else
 		{
 			m_centre[1] = -5;
-			m_centre[2] =
-							(float)
-								((rdSgmt.outerSquareVertices[0, 2] + rdSgmt.outerSquareVertices[1, 2]) /
-								 2);
-			m_centre[0] =
-							(float)
-								((rdSgmt.outerSquareVertices[0, 0] + rdSgmt.outerSquareVertices[1, 0]) /
-								 2);
+			m_centre[2] = (rdSgmt.outerSquareVertices[0, 2] + rdSgmt.outerSquareVertices[1, 2]) / 2;
+			m_centre[0] = (rdSgmt.outerSquareVertices[0, 0] + rdSgmt.outerSquareVertices[1, 0]) / 2;
 			m_centre[0] +=
 							(float)
 								(lane *

@@ -125,8 +125,8 @@ public class RoadSegment
 			outerSquareVertices[2, 2] = outerSquareVertices[0, 2] - lenght * 2 * (float)Math.Sin(Common.DEGREES_TO_RADIANS(90 - GameController.gameInstance.overallRoadDirectionAngle));
 			outerSquareVertices[3, 0] = outerSquareVertices[1, 0] + lenght * 2 * (float)Math.Cos(Common.DEGREES_TO_RADIANS(90 - GameController.gameInstance.overallRoadDirectionAngle));
 			outerSquareVertices[3, 2] = outerSquareVertices[1, 2] - lenght * 2 * (float)Math.Sin(Common.DEGREES_TO_RADIANS(90 - GameController.gameInstance.overallRoadDirectionAngle));
-			m_center[0] = (float)((outerSquareVertices[3, 0] + outerSquareVertices[0, 0]) / 2);
-			m_center[2] = (float)((outerSquareVertices[3, 2] + outerSquareVertices[0, 2]) / 2);
+			m_center[0] = (outerSquareVertices[3, 0] + outerSquareVertices[0, 0]) / 2;
+			m_center[2] = (outerSquareVertices[3, 2] + outerSquareVertices[0, 2]) / 2;
 		}
 	    destroyed = false;
         // Captured before the running heading is advanced, so this segment renders at its own

@@ -37,8 +37,8 @@ public class TreesAndSignBoards : Car {
         {
             // Start at the midpoint of outer vertices 0 and 1, then shift by lane units along the
             // (cos, sin) of the segment heading.
-            this.m_centre[2] = (float)((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2);
-            this.m_centre[0] = (float)((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2);
+            this.m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
+            this.m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
             this.m_centre[0] += (float)(this.lane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] += (float)(this.lane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             // Moves along the heading, at right angles to the lane shift. At heading 0, distance
@@ -53,8 +53,8 @@ public class TreesAndSignBoards : Car {
             //use rotation matrix
             this.m_centre[1] = -5.0f;
             
-            this.m_centre[2] = (float)((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2);
-            this.m_centre[0] = (float)((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2);
+            this.m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
+            this.m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
             this.m_centre[0] += (float)(this.lane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] += (float)(this.lane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 

@@ -23,8 +23,8 @@ public class staticObjects : Car {
 
         if (roadSegment.angle == 0.0f)
         {
-            this.m_centre[2] = (float)((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2);
-            this.m_centre[0] = (float)((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2);
+            this.m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
+            this.m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
             this.m_centre[0] += (float)(this.lane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] += (float)(this.lane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] -= (float)(distance * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
@@ -37,8 +37,8 @@ public class staticObjects : Car {
             //use rotation matrix
             this.m_centre[1] = (-4.5f);
 
-            this.m_centre[2] = (float)((roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2);
-            this.m_centre[0] = (float)((roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2);
+            this.m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
+            this.m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
             this.m_centre[0] += (float)(this.lane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] += (float)(this.lane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 
@@ -71,7 +71,7 @@ public class staticObjects : Car {
         }
 
         imageIndexCtr = (0);
-        speed = (float)(0.3);
+        speed = 0.3f;
         Inlane = (true);
         destroyed = (false);
         isDestroyed = (false);
@@ -161,7 +161,7 @@ public class staticObjects : Car {
             this.velocity[2] += (-1.0f * gravity);
             if (this.m_centre[1] < -4.5)
             {
-                this.m_centre[1] = (float)(-4.5);
+                this.m_centre[1] = -4.5f;
                 this.velocity[1] = 0.0f;
             }
         }
