@@ -50,14 +50,12 @@ public class Coin : Car
             if(currentRoadSegment.angle>0)//right turn
             {
                 float sharedVertexx=currentRoadSegment.outerSquareVertices[1,0];
-                float carNewx=carx;
                 float sharedVertexz=currentRoadSegment.outerSquareVertices[1,2];
-                float carNewz=carz;
 
                 // Rotate the lane point about the pivot by distance degrees; at 90 an offset of
                 // (1,0) becomes (0,1).
-                float newCarx=carNewx-sharedVertexx;
-                float newCarz=carNewz-sharedVertexz;
+                float newCarx=carx-sharedVertexx;
+                float newCarz=carz-sharedVertexz;
 
                 float carxRotated=(float)(sharedVertexx+newCarx*Math.Cos(Common.DEGREES_TO_RADIANS(distance))-newCarz*Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
                 float carzRotated=(float)(sharedVertexz+(newCarx*Math.Sin(Common.DEGREES_TO_RADIANS(distance))+newCarz*Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
@@ -68,12 +66,10 @@ public class Coin : Car
             else if(currentRoadSegment.angle<0)
             {
                 float sharedVertexx=currentRoadSegment.outerSquareVertices[0,0];
-                float carNewx=carx;
                 float sharedVertexz=currentRoadSegment.outerSquareVertices[0,2];
-                float carNewz=carz;
 
-                float newCarx=carNewx-sharedVertexx;
-                float newCarz=carNewz-sharedVertexz;
+                float newCarx=carx-sharedVertexx;
+                float newCarz=carz-sharedVertexz;
 
                 float carxRotated=(float)(sharedVertexx+newCarx*Math.Cos(Common.DEGREES_TO_RADIANS(distance))-newCarz*Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
                 float carzRotated=(float)(sharedVertexz+(newCarx*Math.Sin(Common.DEGREES_TO_RADIANS(distance))+newCarz*Math.Cos(Common.DEGREES_TO_RADIANS(distance))));

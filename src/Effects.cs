@@ -143,8 +143,7 @@ public class Effects : Car
             {
                 m_centre[0]=GameController.gameInstance.virtualPoint[0];
             }
-            int tmpvar=renderCtr/7;
-            switch(tmpvar)
+            switch(renderCtr/7)
             {
                 case 7:
                 AudioManager.instance.explode.pitch=0.2f;

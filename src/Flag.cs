@@ -55,12 +55,10 @@ public class Flag : Car {
 			// The lane-offset point is rotated about that pivot by distance degrees.
 			if(roadSegment.angle >0f ) {
 				float p1x = roadSegment.outerSquareVertices[1, 0];
-				float p2x = x;
 				float p1z = roadSegment.outerSquareVertices [1, 2];
-				float p2z = z;
 				
-				float localX = p2x - p1x;
-				float localZ = p2z - p1z;
+				float localX = x - p1x;
+				float localZ = z - p1z;
 				float tempX = (float)(p1x + localX * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - localZ * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
 				float tempZ = (float)(p1z + ( localX * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + localZ * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 				
@@ -71,12 +69,10 @@ public class Flag : Car {
 				m_centre[1] = -4.5f;
 
 				float p1x = roadSegment.outerSquareVertices[0, 0];
-				float p2x = x;
 				float p1z = roadSegment.outerSquareVertices [0, 2];
-				float p2z = z;
 				
-				float localX = p2x - p1x;
-				float localZ = p2z - p1z;
+				float localX = x - p1x;
+				float localZ = z - p1z;
 				float tempX = (float)(p1x + localX * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - localZ * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
 				float tempZ = (float)(p1z + ( localX * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + localZ * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 				

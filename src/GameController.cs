@@ -2222,26 +2222,26 @@ public class GameController{
             }
         }
 
-        int temppp = 0;
+        int distanceToNextFlag = 0;
 
         if(Common.flagsTaken[locationIndex] != Common.MAX_FLAGS_PER_MAP){
             // The distance to the next star is shown to the nearest 10, and again rebuilt only
             // when it changes.
-            temppp = (int)((Common.flagsDistances[locationIndex,Common.flagsTaken[locationIndex]] - distanceCovered)/10);
-            if(distanceToNextFlagLast != temppp){
-                distanceToNextFlagLast = temppp;
-                if(temppp > 9999){
-                    RenderingEngine.rdrEngine.nextStarValue.text = (temppp * 10).ToString();
-                }else if(temppp > 9999){
-                    RenderingEngine.rdrEngine.nextStarValue.text = "0"+ (temppp*10).ToString();
-                }else if(temppp > 999){
-                    RenderingEngine.rdrEngine.nextStarValue.text = "00"+ (temppp * 10).ToString();
-                }else if(temppp > 99){
-                    RenderingEngine.rdrEngine.nextStarValue.text = "000"+ (temppp*10).ToString();
-                }else if(temppp > 9){
-                    RenderingEngine.rdrEngine.nextStarValue.text = "0000"+ (temppp*10).ToString();
+            distanceToNextFlag = (int)((Common.flagsDistances[locationIndex,Common.flagsTaken[locationIndex]] - distanceCovered)/10);
+            if(distanceToNextFlagLast != distanceToNextFlag){
+                distanceToNextFlagLast = distanceToNextFlag;
+                if(distanceToNextFlag > 9999){
+                    RenderingEngine.rdrEngine.nextStarValue.text = (distanceToNextFlag * 10).ToString();
+                }else if(distanceToNextFlag > 9999){
+                    RenderingEngine.rdrEngine.nextStarValue.text = "0"+ (distanceToNextFlag*10).ToString();
+                }else if(distanceToNextFlag > 999){
+                    RenderingEngine.rdrEngine.nextStarValue.text = "00"+ (distanceToNextFlag * 10).ToString();
+                }else if(distanceToNextFlag > 99){
+                    RenderingEngine.rdrEngine.nextStarValue.text = "000"+ (distanceToNextFlag*10).ToString();
+                }else if(distanceToNextFlag > 9){
+                    RenderingEngine.rdrEngine.nextStarValue.text = "0000"+ (distanceToNextFlag*10).ToString();
                 }else{
-                    RenderingEngine.rdrEngine.nextStarValue.text = "00000"+ (temppp*10).ToString();
+                    RenderingEngine.rdrEngine.nextStarValue.text = "00000"+ (distanceToNextFlag*10).ToString();
                 }
             }
         }else{

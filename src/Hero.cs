@@ -3021,17 +3021,15 @@ public class Hero : Car
 		
 		if (rs1.angle > 0) {
 			float Ox = rs1.outerSquareVertices [1, 0];
-			float X1 = tempCentreX;
 			
 			
 			float Oz = rs1.outerSquareVertices [1, 2];
-			float Z1 = tempCentreZ;
 			
 			
 			
 			//using rotation matrice
-			float xShift = X1 - Ox;
-			float zShift = Z1 - Oz;
+			float xShift = tempCentreX - Ox;
+			float zShift = tempCentreZ - Oz;
 			
 			// On a curve the car is rotated about the pivot by the same angle the camera turned,
 			// which keeps it aligned with the road.
@@ -3045,17 +3043,15 @@ public class Hero : Car
 		} else if (rs1.angle < 0) {
 			
 			float Ox = rs1.outerSquareVertices [0, 0];
-			float X1 = tempCentreX;
 			
 			
 			float Oz = rs1.outerSquareVertices [0, 2];
-			float Z1 = tempCentreZ;
 			
 			
 			
 			//using rotation matrice
-			float xShift = X1 - Ox;
-			float zShift = Z1 - Oz;
+			float xShift = tempCentreX - Ox;
+			float zShift = tempCentreZ - Oz;
 			
 			float X2 = (float)(Ox + xShift * Math.Cos (Common.DEGREES_TO_RADIANS(angularVelocity)) - zShift * Math.Sin (Common.DEGREES_TO_RADIANS(angularVelocity)));
 			float Z2 = (float)(Oz + xShift * Math.Sin (Common.DEGREES_TO_RADIANS(angularVelocity)) + zShift * Math.Cos (Common.DEGREES_TO_RADIANS(angularVelocity)));

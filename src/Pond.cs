@@ -81,12 +81,10 @@ public class Pond : Car
 			if (roadSegment.angle > 0)
 			{
 				float originx = roadSegment.outerSquareVertices[1, 0];
-				float pointx = x;
 				float originy = roadSegment.outerSquareVertices[1, 2];
-				float pointy = y;
 
-				var tempx = pointx - originx;
-				var tempy = pointy - originy;
+				var tempx = x - originx;
+				var tempy = y - originy;
 
 				float rotated_x =
 								(float)
@@ -106,12 +104,10 @@ public class Pond : Car
 			else if (roadSegment.angle < 0)
 			{
 				float originx = roadSegment.outerSquareVertices[0, 0];
-				float pointx = x;
 				float originy = roadSegment.outerSquareVertices[0, 2];
-				float pointy = y;
 
-				var tempx = pointx - originx;
-				var tempy = pointy - originy;
+				var tempx = x - originx;
+				var tempy = y - originy;
 
 				float rotated_x =
 								(float)

@@ -110,12 +110,10 @@ public class Power : Car
 			if (rdSgmt.angle > 0)
 			{
 				float originx = rdSgmt.outerSquareVertices[1, 0];
-				float pointx = x;
 				float originy = rdSgmt.outerSquareVertices[1, 2];
-				float pointy = y;
 
-				var tempx = pointx - originx;
-				var tempy = pointy - originy;
+				var tempx = x - originx;
+				var tempy = y - originy;
 
 				float rotated_x =
 								(float)
@@ -135,12 +133,10 @@ public class Power : Car
 			else if (rdSgmt.angle < 0)
 			{
 				float originx = rdSgmt.outerSquareVertices[0, 0];
-				float pointx = x;
 				float originy = rdSgmt.outerSquareVertices[0, 2];
-				float pointy = y;
 
-				var tempx = pointx - originx;
-				var tempy = pointy - originy;
+				var tempx = x - originx;
+				var tempy = y - originy;
 
 				float rotated_x =
 								(float)
