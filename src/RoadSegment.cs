@@ -158,7 +158,7 @@ public class RoadSegment
 		            for (int i = 0; i < 3; i++)
 		            {
 		                int treeNo = 0;
-						int yy = 0;
+						int extraOffset = 0;
 		                if (GameController.locationIndex == Common.LOCATION_INDEX_FOREST)
 		                {
 		                    treeCount++;
@@ -192,7 +192,7 @@ public class RoadSegment
 		                    }
 		                    if (treeNo == 4)
 		                    {
-		                        yy = 7;
+		                        extraOffset = 7;
 		                    }
 		                }
 		                else if (GameController.locationIndex == Common.LOCATION_INDEX_SNOW)
@@ -203,7 +203,7 @@ public class RoadSegment
 		                // 16, plus 7 for desert type 4. Rows are spread along 100 units: count 2
 		                // gives 100 and 50.
 		                TreesAndSignBoards tsb =
-		                    new TreesAndSignBoards((side == 0 ? (-1 * 1) * 6 - i * 5 + -1 * yy : (1 * 1) * 6 + i * 5 + yy), this,
+		                    new TreesAndSignBoards((side == 0 ? (-1 * 1) * 6 - i * 5 + -1 * extraOffset : (1 * 1) * 6 + i * 5 + extraOffset), this,
 		                        (float)(100.0 * (count - j) / count), treeNo);
 		                treesAndSignBoardsList.Add(tsb);
 		            }

@@ -58,7 +58,7 @@ public class TreesAndSignBoards : Car {
             this.m_centre[0] += (float)(this.lane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] += (float)(this.lane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 
-            float midXOfOuterSquareTop = this.m_centre[0]; ;
+            float midXOfOuterSquareTop = this.m_centre[0];
             float midZOfOuterSquareTop = this.m_centre[2];
 
             // Positive angles pivot on vertex 1 and negative on vertex 0. This is the standard 2D

@@ -42,7 +42,7 @@ public class staticObjects : Car {
             this.m_centre[0] += (float)(this.lane * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[2] += (float)(this.lane * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
 
-            float midXOfOuterSquareTop = this.m_centre[0]; ;
+            float midXOfOuterSquareTop = this.m_centre[0];
             float midZOfOuterSquareTop = this.m_centre[2];
 
             if (roadSegment.angle > 0.0f){
