@@ -499,7 +499,7 @@ internal class HomeNativeScreen
     /// </summary>
     public static void RenderCar()
     {
-        RenderingEngine.rdrEngine.setMaterialPass((36));
+        RenderingEngine.rdrEngine.setMaterialPass(36);
         float w = 256f;
         float h = 128f;
 
@@ -543,7 +543,7 @@ internal class HomeNativeScreen
 
         GL.End();
 
-        RenderingEngine.rdrEngine.setMaterialPass((35));
+        RenderingEngine.rdrEngine.setMaterialPass(35);
 
         //// render player
         w = 256f;
@@ -640,7 +640,7 @@ internal class HomeNativeScreen
     /// </summary>
     public static void RenderMap()
     {
-        RenderingEngine.rdrEngine.setMaterialPass((41));
+        RenderingEngine.rdrEngine.setMaterialPass(41);
         float w = 512;
         float h = 256;
 
