@@ -81,14 +81,14 @@ public class ScoreServer
 				context.Response.StatusCode = 400;
 			}
 			byte[] bytes = Encoding.UTF8.GetBytes(reply);
-			// A stop while a reply is being written ends the loop here instead of the process.
+			// A reply that can no longer be written (the server stopped, or the caller left) is dropped.
 			try
 			{
 				context.Response.ContentType = "application/json";
 				context.Response.OutputStream.Write(bytes, 0, bytes.Length);
 				context.Response.Close();
 			}
-			catch (Exception) { return; }
+			catch (Exception) { }
 		}
 	}
 
