@@ -398,9 +398,9 @@ internal class HomeNativeScreen
         RenderingEngine.rdrEngine.setMaterialPass(34);
 
         // The texture coordinates cover the whole texture, with v=0 at the bottom.
-        texCoords[0] = 0; texCoords[1] = (0);
-        texCoords[2] = 1; texCoords[3] = (0);
-        texCoords[4] = 0; texCoords[5] = (1);
+        texCoords[0] = 0; texCoords[1] = 0;
+        texCoords[2] = 1; texCoords[3] = 0;
+        texCoords[4] = 0; texCoords[5] = 1;
         texCoords[6] = 1; texCoords[7] = 1;
 
         // note pVertices[0]... is bottom left of texture
@@ -503,9 +503,9 @@ internal class HomeNativeScreen
         float w = 256f;
         float h = 128f;
 
-        texCoords[0] = 0; texCoords[1] = (0);
-        texCoords[2] = 1; texCoords[3] = (0);
-        texCoords[4] = 0; texCoords[5] = (1);
+        texCoords[0] = 0; texCoords[1] = 0;
+        texCoords[2] = 1; texCoords[3] = 0;
+        texCoords[4] = 0; texCoords[5] = 1;
         texCoords[6] = 1; texCoords[7] = 1;
 
         // note pVertices[0]... is bottom left of texture
@@ -549,7 +549,7 @@ internal class HomeNativeScreen
         w = 256f;
         // The vehicle sheet is 1024 high, with rows of 85.33 pixels each, so 12 rows fill it. For
         // car 11, the bottom v is (1024 - 85.33*12)/1024, about 0.00004.
-        h = (1024f);
+        h = 1024f;
 
         // Texture rows are counted from the top while v is counted from the bottom, so row n runs
         // from h-85.33*(n+1) up to h-85.33*n.
@@ -644,10 +644,10 @@ internal class HomeNativeScreen
         float w = 512;
         float h = 256;
 
-        texCoords[0] = ((170f * Game.currentMap) / w); texCoords[1] = (0);
-        texCoords[2] = ((170f * (Game.currentMap + 1)) / w); texCoords[3] = (0);
-        texCoords[4] = ((170f * Game.currentMap) / w); texCoords[5] = (1f);
-        texCoords[6] = ((170f * (Game.currentMap + 1)) / w); texCoords[7] = (1f);
+        texCoords[0] = ((170f * Game.currentMap) / w); texCoords[1] = 0;
+        texCoords[2] = ((170f * (Game.currentMap + 1)) / w); texCoords[3] = 0;
+        texCoords[4] = ((170f * Game.currentMap) / w); texCoords[5] = 1f;
+        texCoords[6] = ((170f * (Game.currentMap + 1)) / w); texCoords[7] = 1f;
 
         // note pVertices[0]... is bottom left of texture
         vertices[0].x = 85; vertices[0].y = 131;
@@ -760,9 +760,9 @@ internal class HomeNativeScreen
     {
         RenderingEngine.rdrEngine.setMaterialPass(42);
 
-        texCoords[0] = 0; texCoords[1] = (0);
-        texCoords[2] = 1; texCoords[3] = (0);
-        texCoords[4] = 0; texCoords[5] = (1);
+        texCoords[0] = 0; texCoords[1] = 0;
+        texCoords[2] = 1; texCoords[3] = 0;
+        texCoords[4] = 0; texCoords[5] = 1;
         texCoords[6] = 1; texCoords[7] = 1;
 
         // note pVertices[0]... is bottom left of texture
@@ -817,10 +817,10 @@ internal class HomeNativeScreen
         {
             RenderingEngine.rdrEngine.setMaterialPass(44);
         }
-        texCoords[0] = 0; texCoords[1] = (0);
-        texCoords[2] = 1; texCoords[3] = (0);
-        texCoords[4] = 0; texCoords[5] = (1);
-        texCoords[6] = 1; texCoords[7] = (1);
+        texCoords[0] = 0; texCoords[1] = 0;
+        texCoords[2] = 1; texCoords[3] = 0;
+        texCoords[4] = 0; texCoords[5] = 1;
+        texCoords[6] = 1; texCoords[7] = 1;
 
         if (Game.currentTab == 1)
         {

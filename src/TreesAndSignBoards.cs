@@ -69,10 +69,10 @@ public class TreesAndSignBoards : Car {
                 float X1 = midXOfOuterSquareTop - pivotPointX;
                 float Z1 = midZOfOuterSquareTop - pivotPointZ;
                 float newXAfterAdjustmentFromLocal = (float)(pivotPointX + X1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - Z1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
-                float newYAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
+                float newZAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 
                 this.m_centre[0] = newXAfterAdjustmentFromLocal;
-                this.m_centre[2] = newYAfterAdjustmentFromLocal;
+                this.m_centre[2] = newZAfterAdjustmentFromLocal;
             }
 
             else if (roadSegment.angle < 0.0f){
@@ -81,10 +81,10 @@ public class TreesAndSignBoards : Car {
                 float X1 = midXOfOuterSquareTop - pivotPointX;
                 float Z1 = midZOfOuterSquareTop - pivotPointZ;
                 float newXAfterAdjustmentFromLocal = (float)(pivotPointX + X1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - Z1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
-                float newYAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
+                float newZAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 
                 this.m_centre[0] = newXAfterAdjustmentFromLocal;
-                this.m_centre[2] = newYAfterAdjustmentFromLocal;
+                this.m_centre[2] = newZAfterAdjustmentFromLocal;
             }
         }
         imageIndexCtr = 0;

@@ -30,12 +30,12 @@ public class staticObjects : Car {
             this.m_centre[2] -= (float)(distance * Math.Cos(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             this.m_centre[0] += (float)(distance * Math.Sin(Common.DEGREES_TO_RADIANS(roadSegment.overallAngleAtTimeOfCreation)));
             // Resting height; AdjustPositions clamps to it.
-            this.m_centre[1] = (-4.5f);
+            this.m_centre[1] = -4.5f;
         }
         else
         {
             //use rotation matrix
-            this.m_centre[1] = (-4.5f);
+            this.m_centre[1] = -4.5f;
 
             this.m_centre[2] = (roadSegment.outerSquareVertices[0, 2] + roadSegment.outerSquareVertices[1, 2]) / 2;
             this.m_centre[0] = (roadSegment.outerSquareVertices[0, 0] + roadSegment.outerSquareVertices[1, 0]) / 2;
@@ -51,10 +51,10 @@ public class staticObjects : Car {
                 float X1 = midXOfOuterSquareTop - pivotPointX;
                 float Z1 = midZOfOuterSquareTop - pivotPointZ;
                 float newXAfterAdjustmentFromLocal = (float)(pivotPointX + X1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - Z1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
-                float newYAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
+                float newZAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 
                 this.m_centre[0] = newXAfterAdjustmentFromLocal;
-                this.m_centre[2] = newYAfterAdjustmentFromLocal;
+                this.m_centre[2] = newZAfterAdjustmentFromLocal;
             }
 
             else if (roadSegment.angle < 0.0f){
@@ -63,20 +63,20 @@ public class staticObjects : Car {
                 float X1 = midXOfOuterSquareTop - pivotPointX;
                 float Z1 = midZOfOuterSquareTop - pivotPointZ;
                 float newXAfterAdjustmentFromLocal = (float)(pivotPointX + X1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance)) - Z1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)));
-                float newYAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
+                float newZAfterAdjustmentFromLocal = (float)(pivotPointZ + (X1 * Math.Sin(Common.DEGREES_TO_RADIANS(distance)) + Z1 * Math.Cos(Common.DEGREES_TO_RADIANS(distance))));
 
                 this.m_centre[0] = newXAfterAdjustmentFromLocal;
-                this.m_centre[2] = newYAfterAdjustmentFromLocal;
+                this.m_centre[2] = newZAfterAdjustmentFromLocal;
             }
         }
 
-        imageIndexCtr = (0);
+        imageIndexCtr = 0;
         speed = 0.3f;
-        Inlane = (true);
-        destroyed = (false);
-        isDestroyed = (false);
+        Inlane = true;
+        destroyed = false;
+        isDestroyed = false;
         // 0 to 179.
-        rotateangle = (Common.rand.Next(180));
+        rotateangle = Common.rand.Next(180);
 
         this.type = objectType; //0 -rock , //1=> box 
         velocity[0]=0.0f;
