@@ -197,7 +197,7 @@ public class OtherCars:Car {
 		
 		GameController.rotation.eulerAngles=new Vector3(0,-GameController.gameInstance.currentRotatedAngle,0);
 		GameController.setScale(1f,1f,1f);
-		switch(lane+(nextLaneCounter!=0?0:(nextLaneCounter>counterToChangeLane/2f?nextLane*2:0))) {							
+		switch(renderLane) {							
 			case -3:
 				GameController.translateVector.x+=0.25f;
 				break;
